@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace BaseFramework
+{
+	public class CharacterInfo : MonoBehaviour
+	{
+		public int id;
+		public int cost;
+		public string name;
+	}
+}

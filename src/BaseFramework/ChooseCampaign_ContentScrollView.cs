@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace BaseFramework{
+	public class ChooseCampaign_ContentScrollView : MonoBehaviour {
+	}
+}

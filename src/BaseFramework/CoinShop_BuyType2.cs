@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace BaseFramework{
+	public class CoinShop_BuyType2 : MonoBehaviour {
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace BaseFramework{
+	public class CoinShop_CloseCoinShop : MonoBehaviour {
+
+	}
+}

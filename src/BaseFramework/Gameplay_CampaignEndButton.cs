@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.UI;
+using BaseFramework;
+
+namespace BaseFramework{
+	public class Gameplay_CampaignEndButton : MonoBehaviour {
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace BaseFramework{
+	public class Gameplay_PausePopup : MonoBehaviour {
+		
+	}
+}

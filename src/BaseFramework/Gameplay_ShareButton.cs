@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+using BaseFramework;
+
+namespace BaseFramework {
+	public class Gameplay_ShareButton : MonoBehaviour {
+	
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace BaseFramework{
+	public class Menu_Credits : MonoBehaviour {
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace BaseFramework
+{
+	public class Menu_KidMode : MonoBehaviour {
+		
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace BaseFramework{
+	public class Shop_SelectView : MonoBehaviour {
+	}
+}

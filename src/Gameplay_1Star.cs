@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.UI;
+using BaseFramework;
+
+public class Gameplay_1Star : MonoBehaviour {
+	// Use this for initialization
+	void Start () {	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace HeroStrike
+{
+    [CreateAssetMenu(fileName = "Skill", menuName = "HeroStrike/Skill", order = 5)]
+    public class SkillInformation : ScriptableObject
+    {
+        public List<ItemSkill> items;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class HeroStrikeUI_MenuItem_ItemBackground : MonoBehaviour {
+
+	void Start () {
+	}
+	
+	void Update () {
+	}
+}

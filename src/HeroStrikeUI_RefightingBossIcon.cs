@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class HeroStrikeUI_RefightingBossIcon : MonoBehaviour {
+
+	void Start () {
+	}
+	
+	void Update () {
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class HeroStrikeUI_RewardPopup_Content2 : MonoBehaviour {
+
+	void Start () {
+	}
+	
+	void Update () {
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class HeroStrikeUI_RewardPopup_GiftIcon : MonoBehaviour {
+
+	void Start () {
+	}
+	
+	void Update () {
+	}
+}

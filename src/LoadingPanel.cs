@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using System.Collections;
+using UnityEngine;
+using BaseFramework;
+
+
+public class LoadingPanel : MonoBehaviour {
+
+	void Start () {
+		StartCoroutine("startLoadAsy");
+	}
+
+    public IEnumerator startLoadAsy()
+    {
+        yield return new WaitForSecondsRealtime(1f);
+		
+		Menu_PlayButton MPB=transform.Find("PlayButton").GetComponent<Menu_PlayButton>();
+		string Name=string.Empty;
+		if(MPB!=null){
+			Name=MPB.LoadingScene;
+		}
+		
+		EventInfo eventInfo=new EventInfo();
+		eventInfo.eventString.Add("Name", Name);
+		EventManager.TriggerEvent("PlayGame",eventInfo);
+		
+        yield return null;
+    }
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}

@@ -1,5 +1,3 @@
-using Data;
-using Manager;
 using UnityEngine;
 
 public class TestManager : _Singleton<TestManager>

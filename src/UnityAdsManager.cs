@@ -64,7 +64,7 @@ public class UnityAdsManager : MonoBehaviour, ISDKManager
 
 
     public static event Action<bool> _AdFinishedEvent;
-    public void ShowVideoAds(Action<bool> callBack)
+    public void ShowVideoAds(Action<bool> callBack = null)
     {
         SDKController.SDKLog("调用显示视频广告", "UnityAds");
         _AdFinishedEvent = callBack;

@@ -20,7 +20,7 @@ public class VungleSDKManager : MonoBehaviour, ISDKManager
     }
 
     public static event Action<bool> _AdFinishedEvent;
-    public void PlayVideoAds(Action<bool> callBack)
+    public void PlayVideoAds(Action<bool> callBack = null)
     {
         SDKController.SDKLog("调用播放视频", "Vungle");
         _AdFinishedEvent = callBack;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GooglePlayGames;
-using GooglePlayGames.BasicApi;
 
 namespace BaseFramework{
 	public class Menu_Achievement : MonoBehaviour {

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using System;
 using BaseFramework;
-using Umeng.GA;
+using static Umeng.GA;
 
 namespace HeroStrike 
 {

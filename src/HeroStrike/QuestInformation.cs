@@ -1,3 +1,6 @@
+/*
+ * Holds an editor-created asset that lists the game's quest entries.
+ */
 using System.Collections.Generic;
 using UnityEngine;
 

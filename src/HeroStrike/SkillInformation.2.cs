@@ -22,7 +22,7 @@ namespace HeroStrike
 
 
 	[CreateAssetMenu(fileName = "SkillInfo", menuName = "HeroStrike/SkillInfo", order = 5)]
-	public class SkillInformation : ScriptableObject
+	public partial class SkillInformation : ScriptableObject
 	{
 		public List<SkillItem> items;
 	}

@@ -21,7 +21,7 @@ namespace HeroStrike
 
 
     [CreateAssetMenu(fileName = "SpecialUpgradeInfo", menuName = "HeroStrike/SpecialUpgradeInfo", order = 3)]
-    public class SpecialMercenaryUpgrade : ScriptableObject
+    public partial class SpecialMercenaryUpgrade : ScriptableObject
     {
         public List<SpecialUpgradeInfo> specialUpgrades;
 

@@ -26,11 +26,8 @@ namespace HeroStrike
 
 
     [CreateAssetMenu(fileName = "StageInfo", menuName = "HeroStrike/StageInfo", order = 7)]
-    public class StageInformation : ScriptableObject
+    public partial class StageInformation : ScriptableObject
     {
-        public float baseCoinFromNormalMonster;
-        public float baseCoinFromBoss;
-
         public float baseNormalBlood;
 
         public List<StageMonsters> listMonstersOfStages;

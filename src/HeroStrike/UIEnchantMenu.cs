@@ -64,7 +64,7 @@ namespace HeroStrike
         /// <summary>
         /// 根据购买的子弹更新item状态            
         /// </summary>
-        public void UpdateAllItemStates(BaseFramework.EventInfo info)
+        public void UpdateAllItemStates(BaseFramework.EventInfo info = null)
         {
             foreach (Transform item in allItems.transform)
             {

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using BaseFramework;
-using Umeng.GA;
+using static Umeng.GA;
 using UnityEngine;
 using UnityEngine.UI;
 

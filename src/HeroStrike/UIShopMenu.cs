@@ -44,7 +44,7 @@ namespace HeroStrike
                     newMenuItem.GetComponent<ShopMenuItem>().SetImage(item.image);
 
                     
-                    if (item.buyType == ItemBuyType.BY_COIN)
+                    if (item.buyType == BuyType.Diamond)
                     {
                         newMenuItem.GetComponent<ShopMenuItem>().SetCost(item.cost);
                         newMenuItem.GetComponent<ShopMenuItem>().diamondIcon.SetActive(true);
@@ -70,7 +70,7 @@ namespace HeroStrike
             ShopMenuItem shopMenuItem =  item.GetComponent<ShopMenuItem>();
             float diamond = Singleton<MyPlayerManager>.GetInstance().diamond;
             shopMenuItem.InvisibleUseButton();
-            if (shopItem.buyType == ItemBuyType.BY_COIN)
+            if (shopItem.buyType == BuyType.Diamond)
             {
                 if (diamond < shopItem.cost)
                 {
@@ -134,7 +134,7 @@ namespace HeroStrike
             }
         }
 
-        public void UpdateAllItemStates(EventInfo info)
+        public void UpdateAllItemStates(EventInfo info = null)
         {
             diamondText.GetComponent<Text>().text = Singleton<MyPlayerManager>.GetInstance().diamond.ToString();
             foreach (Transform item in allItems.transform)

@@ -49,7 +49,7 @@ namespace HeroStrike
             }
         }
 
-        public void UpdateAllItemStates(EventInfo info)
+        public void UpdateAllItemStates(EventInfo info = null)
         {
             foreach (Transform item in allItems.transform)
             {

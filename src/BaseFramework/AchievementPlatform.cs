@@ -1,0 +1,11 @@
+/*
+ * The store platform an achievement id belongs to.
+ */
+namespace BaseFramework
+{
+	public enum AchievementPlatform
+	{
+		GooglePlay,
+		GameCenter
+	}
+}

@@ -1,0 +1,12 @@
+/*
+ * An analytics service a profile sends to.
+ */
+using System;
+
+namespace BaseFramework
+{
+	[Serializable]
+	public class AnalyticProvider
+	{
+	}
+}

@@ -1,0 +1,6 @@
+/*
+ * The leaderboard service; SDKController has it switched off.
+ */
+public interface IGameCenter
+{
+}

@@ -1,0 +1,7 @@
+/*
+ * An SDK wrapper that SDKController initialises at start.
+ */
+public interface ISDKManager
+{
+    void Initial();
+}

@@ -1,0 +1,9 @@
+/*
+ * The interstitial networks SDKController chooses among.
+ */
+public enum InterstialAdsType
+{
+    Admob,
+    UnityAds,
+    Vungle
+}

@@ -1,0 +1,7 @@
+/*
+ * The in-app products, as named in ItemsConfig.xml.
+ */
+public enum ItemName
+{
+    Item1
+}

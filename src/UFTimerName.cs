@@ -1,0 +1,7 @@
+/*
+ * Names of the countdowns UFTimerManager runs.
+ */
+public enum UFTimerName
+{
+    VideoTimer_Map
+}

@@ -1,0 +1,8 @@
+/*
+ * The rewarded-video networks SDKController chooses among.
+ */
+public enum VideoAdsType
+{
+    UnityAds,
+    Vungle
+}

@@ -491,6 +491,27 @@ namespace UnityEngine
 
         static readonly object Skip = new object();
 
+        /// As Unity's serializer does, a serialized field is never null: strings read as empty,
+        /// lists and arrays as empty, and [Serializable] classes as a new instance.
+        internal static void InitSerialized(object target, int depth)
+        {
+            if (depth > 7) return;
+            foreach (var f in SerializedFields(target.GetType()))
+            {
+                if (f.GetValue(target) != null) continue;
+                var t = f.FieldType;
+                if (t == typeof(string)) f.SetValue(target, string.Empty);
+                else if (t.IsArray) f.SetValue(target, Array.CreateInstance(t.GetElementType(), 0));
+                else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(target, Activator.CreateInstance(t));
+                else if (t.IsClass && !t.IsAbstract && !typeof(Object).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null)
+                {
+                    var value = Activator.CreateInstance(t);
+                    InitSerialized(value, depth + 1);
+                    f.SetValue(target, value);
+                }
+            }
+        }
+
         static void CopySerialized(object source, object target, Dictionary<Object, Object> map)
         {
             foreach (var f in SerializedFields(source.GetType()))

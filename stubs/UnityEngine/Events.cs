@@ -16,6 +16,7 @@ namespace UnityEngine.Events
     {
         [SerializeField] internal Object m_Target;
         [SerializeField] internal string m_MethodName;
+        [SerializeField] internal object m_Argument;
     }
 
     [Serializable]
@@ -24,11 +25,11 @@ namespace UnityEngine.Events
         [SerializeField] internal List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
         [NonSerialized] internal List<Delegate> m_Calls = new List<Delegate>();
 
-        /// The inspector's wiring: calls target's method (public or not) by name, with the event's
-        /// argument when the method takes one.
-        public void AddPersistentListener(Object target, string methodName)
+        /// The inspector's wiring: calls target's method (public or not) by name, with the given
+        /// argument, or else the event's argument when the method takes one.
+        public void AddPersistentListener(Object target, string methodName, object argument = null)
         {
-            m_PersistentCalls.Add(new PersistentCall { m_Target = target, m_MethodName = methodName });
+            m_PersistentCalls.Add(new PersistentCall { m_Target = target, m_MethodName = methodName, m_Argument = argument });
         }
 
         public void RemoveAllListeners() { m_Calls.Clear(); }
@@ -42,10 +43,11 @@ namespace UnityEngine.Events
             foreach (var call in m_PersistentCalls.ToArray())
             {
                 if (call.m_Target == null) continue;
-                MethodInfo m = Engine.FindMethod(call.m_Target.GetType(), call.m_MethodName, args.Length)
+                object[] callArgs = call.m_Argument != null ? new[] { call.m_Argument } : args;
+                MethodInfo m = Engine.FindMethod(call.m_Target.GetType(), call.m_MethodName, callArgs.Length)
                     ?? Engine.FindMethod(call.m_Target.GetType(), call.m_MethodName, 0);
                 if (m == null) { Debug.LogError("Method " + call.m_MethodName + " not found on " + call.m_Target.name); continue; }
-                Engine.Call(call.m_Target, m, m.GetParameters().Length == 0 ? null : args);
+                Engine.Call(call.m_Target, m, m.GetParameters().Length == 0 ? null : callArgs);
             }
             foreach (var d in m_Calls.ToArray())
             {

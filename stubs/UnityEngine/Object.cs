@@ -104,6 +104,7 @@ namespace UnityEngine
                 return rt;
             }
             var c = (Component)Activator.CreateInstance(type);
+            Engine.InitSerialized(c, 0);
             c.m_GameObject = this;
             m_Components.Add(c);
             Engine.OnComponentAdded(c);
@@ -202,7 +203,12 @@ namespace UnityEngine
     {
         public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
 
-        public static ScriptableObject CreateInstance(Type type) { return (ScriptableObject)Activator.CreateInstance(type); }
+        public static ScriptableObject CreateInstance(Type type)
+        {
+            var so = (ScriptableObject)Activator.CreateInstance(type);
+            Engine.InitSerialized(so, 0);
+            return so;
+        }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

@@ -110,6 +110,7 @@ namespace UnityEngine
                 return list;
             }
             object obj = Activator.CreateInstance(type, true);
+            if (!type.IsValueType) Engine.InitSerialized(obj, 1);
             Populate(obj, json);
             return obj;
         }

@@ -39,7 +39,8 @@ namespace UnityEngine
 
         internal static readonly List<(string name, Action build)> s_BuildScenes = new List<(string, Action)>();
         internal static SceneData s_Active;
-        internal static readonly SceneData s_DontDestroy = new SceneData { name = "DontDestroyOnLoad", buildIndex = -1 };
+        static SceneData s_DontDestroyScene;
+        internal static SceneData s_DontDestroy { get { return s_DontDestroyScene ?? (s_DontDestroyScene = new SceneData { name = "DontDestroyOnLoad", buildIndex = -1 }); } }
         internal static bool s_BuildingAssets;
         static int s_PendingLoad = -1;
 
@@ -485,7 +486,7 @@ namespace UnityEngine
         {
             for (var t = type; t != null && t != typeof(object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
+                    if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
                         yield return f;
         }
 

@@ -141,7 +141,7 @@ namespace HeroStrike
         private void BuyBullet(EventInfo info)
         {
             info.eventFloat.TryGetValue("cost", out float gold);
-            MyPlayerManager.GetInstance().AddCoinFloat(gold);
+            MyPlayerManager.GetInstance().AddCoinFloat(-gold);
 
             MyPlayerManager.GetInstance().UpgradeBullet();
         }
@@ -150,7 +150,7 @@ namespace HeroStrike
         {
             info.eventFloat.TryGetValue("cost", out float gold);
             info.eventInteger.TryGetValue("id", out int id);
-            MyPlayerManager.GetInstance().AddCoinFloat(gold);
+            MyPlayerManager.GetInstance().AddCoinFloat(-gold);
             MyPlayerManager.GetInstance().UpgradeMercenaryLevel(id, 1);
         }
 
@@ -185,7 +185,7 @@ namespace HeroStrike
         {
             info.eventInteger.TryGetValue("id", out int id);
             info.eventFloat.TryGetValue("cost", out float cost);
-            MyPlayerManager.GetInstance().AddDiamond(cost);
+            MyPlayerManager.GetInstance().AddDiamond(-cost);
 
             switch (id)
             {
@@ -203,7 +203,7 @@ namespace HeroStrike
                     MyPlayerManager.GetInstance().AddCoinFloat(goldAdded);
                     EventInfo goldData = new EventInfo();
                     goldData.eventFloat.Add("addedCoin", goldAdded);
-                    EventManager.TriggerEvent("Notice_BuyGolds", goldData);
+                    EventManager.TriggerEvent("Notice_BuyGold", goldData);
                     UmengSDKManager.instance.UmengSDK_USE("购买金币", 1, 100d);
                     break;
                 case 2:
@@ -258,7 +258,7 @@ namespace HeroStrike
         {
             info.eventInteger.TryGetValue("id", out int id);
             info.eventFloat.TryGetValue("cost", out float price);
-            MyPlayerManager.GetInstance().AddCoinFloat(price);
+            MyPlayerManager.GetInstance().AddCoinFloat(-price);
 
             MyPlayerManager.GetInstance().UpgradeSkillLevel(id);
         }

@@ -474,6 +474,7 @@ namespace HeroStrike
                 // The stage advances only after the campaign checks, so those checks and the
                 // FinishLevel report (currentStage − 1) both refer to the stage just cleared.
                 currentStage++;
+                UpdateClearedStage();
 				//通关成功事件埋点
 				UmengSDKManager.instance.FinishLevel(""+(currentStage-1));
 

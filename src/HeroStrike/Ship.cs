@@ -77,7 +77,7 @@ public class Ship : MonoBehaviour
                 obj.transform.localScale = new Vector3(-obj.transform.localScale.x, obj.transform.localScale.y, 0);
 
             obj.GetComponent<Mercenary>().id = id;
-            obj.GetComponent<Mercenary>().level = 1;
+            obj.GetComponent<Mercenary>().level = level;
             obj.GetComponent<Mercenary>().SetAttackSpeed(item.secondsPerAttack);
             obj.GetComponent<Mercenary>().SetAnimatorController(item.animatorController);
 

@@ -22,7 +22,6 @@ namespace HeroStrike
 
 		private void Start() 
 		{
-			isCritical = false;
 		}
 
 		private void Update () 

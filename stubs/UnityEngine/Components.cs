@@ -304,12 +304,16 @@ namespace UnityEngine
         public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
         public float aspect { get { return Screen.width / (float)Screen.height; } }
 
+        void OnEnable() { Engine.s_Cameras.Add(this); }
+
+        void OnDisable() { Engine.s_Cameras.Remove(this); }
+
         public static Camera main
         {
             get
             {
-                foreach (var go in Engine.AllObjects())
-                    if (go.tag == "MainCamera" && go.activeInHierarchy && go.GetComponent(typeof(Camera)) is Camera c && c.enabled) return c;
+                foreach (var c in Engine.s_Cameras)
+                    if (c.tag == "MainCamera") return c;
                 return null;
             }
         }

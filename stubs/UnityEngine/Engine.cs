@@ -45,6 +45,8 @@ namespace UnityEngine
         static int s_PendingLoad = -1;
 
         static readonly List<Behaviour> s_Behaviours = new List<Behaviour>();
+        static readonly List<Rigidbody2D> s_Bodies = new List<Rigidbody2D>();
+        internal static readonly List<Camera> s_Cameras = new List<Camera>();
         static readonly List<Routine> s_Routines = new List<Routine>();
         static readonly List<Invocation> s_Invokes = new List<Invocation>();
         static readonly List<Object> s_DestroyQueue = new List<Object>();
@@ -179,6 +181,7 @@ namespace UnityEngine
 
         internal static void OnComponentAdded(Component c)
         {
+            if (c is Rigidbody2D rb) s_Bodies.Add(rb);
             if (c is Behaviour b) Refresh(b);
         }
 
@@ -210,6 +213,8 @@ namespace UnityEngine
             if (!b.m_Awoken && active)
             {
                 b.m_Awoken = true;
+                b.m_Update = Bind(b, "Update");
+                b.m_OnGUI = Bind(b, "OnGUI");
                 s_Behaviours.Add(b);
                 SendLifecycle(b, "Awake");
                 if (b.m_Destroyed) return;
@@ -318,6 +323,20 @@ namespace UnityEngine
         {
             var m = FindMethod(b.GetType(), message, 0);
             if (m != null) Call(b, m, null);
+        }
+
+        /// The per-frame message bound to the behaviour, or null when it has none or an empty one.
+        static Action Bind(Behaviour b, string message)
+        {
+            var m = FindMethod(b.GetType(), message, 0);
+            if (m == null || m.GetMethodBody()?.GetILAsByteArray().Length <= 2) return null;
+            return (Action)Delegate.CreateDelegate(typeof(Action), b, m);
+        }
+
+        static void Send(Action message)
+        {
+            try { message(); }
+            catch (Exception e) { Report(e); }
         }
 
         /// Calls the method on every MonoBehaviour of the object that has it (any visibility).
@@ -450,7 +469,11 @@ namespace UnityEngine
             var clone = CloneTree(source, null, map);
             clone.m_Name = source.name + "(Clone)";
             foreach (var pair in map)
-                if (pair.Key is Component c) CopySerialized(c, pair.Value, map);
+                if (pair.Key is Component c)
+                {
+                    CopySerialized(c, pair.Value, map);
+                    if (pair.Value is Rigidbody2D rb) s_Bodies.Add(rb);
+                }
             if (parent is null) AddRoot(clone);
             else { clone.m_Transform.m_Parent = parent; parent.m_Children.Add(clone.m_Transform); }
             RefreshTree(clone);
@@ -601,15 +624,15 @@ namespace UnityEngine
             foreach (var b in s_Behaviours.ToArray())
                 if (b.m_Live && (b.m_Started || !(b is MonoBehaviour)))
                 {
-                    if (b is MonoBehaviour) SendLifecycle(b, "Update");
-                    else b.Tick(dt);
+                    if (b.m_Update != null) Send(b.m_Update);
+                    b.Tick(dt);
                 }
 
             RunRoutinesAndInvokes();
 
             GUI.BeginFrame();
             foreach (var b in s_Behaviours.ToArray())
-                if (b.m_Live && b.m_Started) SendLifecycle(b, "OnGUI");
+                if (b.m_Live && b.m_Started && b.m_OnGUI != null) Send(b.m_OnGUI);
             GUI.EndFrame();
 
             EndFrame();
@@ -652,12 +675,9 @@ namespace UnityEngine
             {
                 if (b is Collider2D col && b.m_Live) colliders.Add(col);
             }
-            foreach (var go in AllObjects())
-            {
-                if (!go.activeInHierarchy) continue;
-                var rb = go.GetComponent(typeof(Rigidbody2D)) as Rigidbody2D;
-                if (!(rb is null)) rb.Integrate(dt);
-            }
+            s_Bodies.RemoveAll(rb => rb.m_Destroyed);
+            foreach (var rb in s_Bodies.ToArray())
+                if (rb.m_GameObject.activeInHierarchy) rb.Integrate(dt);
             var now = new HashSet<long>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)

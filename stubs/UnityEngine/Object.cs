@@ -164,6 +164,7 @@ namespace UnityEngine
     {
         [SerializeField] internal bool m_Enabled = true;
         internal bool m_Awoken, m_Started, m_Live;
+        internal Action m_Update, m_OnGUI;
 
         public bool enabled
         {

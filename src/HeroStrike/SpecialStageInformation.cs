@@ -35,12 +35,11 @@ namespace HeroStrike
 
         public StageMonsters GetMonstersOfStage(int stageId)
         {
-            // Ids above 100 wrap back into the authored range, so stage 250 reads the entry for
-            // 50. Stage 200 becomes 0, while 100 itself is left unchanged. A null return means no
-            // entry matched.
+            // Ids above 100 wrap back into the authored range 1-100, so stage 250 reads the entry
+            // for 50 and stage 200 the entry for 100. A null return means no entry matched.
             if(stageId > 100)
             {
-                stageId %= 100;
+                stageId = (stageId - 1) % 100 + 1;
             }
             foreach(StageMonsters monsters in listMonstersOfStages)
             {

@@ -359,6 +359,7 @@ namespace HeroStrikeTests
         [InlineData(1500f, "1.5K")]
         [InlineData(-1500f, "-1.5K")]
         [InlineData(1234567f, "1.23M")]
+        [InlineData(999999f, "1M")]
         [InlineData(3e15f, "3000T")]
         public void ReadLongNumber_ShortensWithUnit(float number, string text)
         {

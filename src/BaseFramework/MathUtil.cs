@@ -15,7 +15,7 @@ namespace BaseFramework
 		{
 			double value = Math.Round(number);
 			int unit = 0;
-			while (Math.Abs(value) >= 1000 && unit < units.Length - 1)
+			while (Math.Abs(Math.Round(value, 2)) >= 1000 && unit < units.Length - 1)
 			{
 				value /= 1000;
 				unit++;

@@ -123,17 +123,20 @@ namespace HeroStrikeTests
             Assert.Equal(3, SDKController.Instance.interCount);
             Assert.False(SDKController.Instance.verifyMode);
 
-            // Each pick uses a network up, so three calls in a row reach the three networks.
-            for (int i = 0; i < 3; i++) SDKController.Instance.ShowInterAds();
-            foreach (var ad in new[] { AdmobInter, VungleInter, UnityInter })
-                Assert.Equal(1, Count(run, ad));
-            SDKController.Instance.ShowInterAds();
-            Assert.Equal(3, Interstitials(run));
-            Assert.Contains(run.Logs, l => l.Contains("无可用插屏广告"));
-            run.Run("wait 2.5");
-            Assert.Equal(2, Count(run, "[admob stand-in] interstitial loaded"));
-            SDKController.Instance.ShowInterAds();
-            Assert.Equal(4, Interstitials(run));
+            // Each pick uses a network up: three calls in a row reach the three networks, a fourth
+            // finds none ready and has them reload, so the next round finds all three again.
+            var firstPicks = new HashSet<string>();
+            for (int round = 0; round < 8; round++)
+            {
+                int mark = run.Logs.Count;
+                for (int i = 0; i < 4; i++) SDKController.Instance.ShowInterAds();
+                foreach (var ad in new[] { AdmobInter, VungleInter, UnityInter })
+                    Assert.Equal(1, Count(run, ad, mark));
+                Assert.Equal(1, Count(run, "无可用插屏广告", mark));
+                firstPicks.Add(run.Logs.Skip(mark).First(l => l.Contains("playing a blank")));
+                run.Run("wait 2.5");
+            }
+            Assert.True(firstPicks.Count > 1, "the first pick was always the same network");
 
             SDKController.Instance.ShowVideoAds(null);
             Assert.Equal(1, Videos(run));

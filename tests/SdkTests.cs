@@ -106,7 +106,9 @@ namespace HeroStrikeTests
             run.Run("gui 日志", "gui 视频");
             Assert.NotEqual(0, Count(run, "-----SDK LOG-----", mark));
 
-            run.Run("gui 隐藏", "wait 0.1");
+            run.Run("gui 测试", "wait 0.1");
+            Assert.Equal(new[] { "测试" }, EngineHost.GuiLabels);
+            run.Run("gui 测试", "gui 隐藏", "wait 0.1");
             Assert.Empty(EngineHost.GuiLabels);
             Assert.Contains("no OnGUI button", run.Run("gui 测试"));
         }

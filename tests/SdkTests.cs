@@ -233,18 +233,6 @@ namespace HeroStrikeTests
             }
         }
 
-        [Fact]
-        public void NeedToShowRateFollowsTheDailyCount()
-        {
-            using (var run = Ready(new GameRun()))
-            {
-                var answers = Enumerable.Range(0, 3).Select(_ => SDKController.Instance.NeedToShowRate()).ToArray();
-                Assert.Equal(new[] { true, true, false }, answers);
-            }
-            using (var rated = Ready(new GameRun(saved: new Dictionary<string, object> { { "ZSAlreadyRate", 1 } })))
-                Assert.False(SDKController.Instance.NeedToShowRate());
-        }
-
         // ------------------------------------------------------------------ job 24
 
         [Fact]

@@ -76,7 +76,10 @@ namespace UnityEngine
         public string text { get; private set; }
     }
 
-    public sealed class AudioClip : Object { }
+    public sealed class AudioClip : Object
+    {
+        public float length = 1f;
+    }
 
     public sealed class AudioSource : Behaviour
     {
@@ -85,11 +88,15 @@ namespace UnityEngine
 
         public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
         public bool mute { get { return m_Mute; } set { m_Mute = value; } }
-        public bool isPlaying { get; private set; }
+        bool m_Playing;
+        float m_OneShotEnd;
 
-        public void Play() { isPlaying = m_Clip != null; }
-        public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
+        /// Playing its clip, or a one-shot clip for that clip's length.
+        public bool isPlaying { get { return m_Playing || Time.time < m_OneShotEnd; } }
+
+        public void Play() { m_Playing = m_Clip != null; }
+        public void Stop() { m_Playing = false; m_OneShotEnd = 0; }
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { if (clip != null) m_OneShotEnd = Math.Max(m_OneShotEnd, Time.time + clip.length); }
 
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f) { }
     }

@@ -582,7 +582,6 @@ namespace HeroStrikeHost
             var move = tile.GetComponent<MoveAlongDirection>();
             move.direction = new Vector2(0, -1);
             move.speed = 0.5f;
-            tile.GetComponent<SelfDestroy>().destroyWhenOutOfScreen = true;
             return tile;
         }
     }

@@ -90,7 +90,10 @@ namespace HeroStrikeTests
             }
         }
 
-        static bool IsCollection(object v) { return v is ICollection && !(v is Array); }
+        static bool IsCollection(object v)
+        {
+            return v is IEnumerable && !(v is string) && !(v is Array) && v.GetType().GetMethod("Clear", Type.EmptyTypes) != null;
+        }
 
         static void ResetStatics()
         {

@@ -38,15 +38,11 @@ namespace admob
     public sealed class Admob
     {
         static Admob instance;
-        static int instanceSession;
 
         public static Admob Instance()
         {
-            if (instance == null || instanceSession != SdkRunner.Session)
-            {
+            if (instance == null)
                 instance = new Admob();
-                instanceSession = SdkRunner.Session;
-            }
             return instance;
         }
 

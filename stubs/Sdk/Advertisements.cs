@@ -35,29 +35,15 @@ namespace UnityEngine.Advertisements
         static readonly HashSet<string> ready = new HashSet<string>();
         static bool initialized;
         static bool showing;
-        static int session;
 
         public static bool isSupported { get { return true; } }
 
-        public static bool isInitialized { get { Sync(); return initialized; } }
+        public static bool isInitialized { get { return initialized; } }
 
-        public static bool isShowing { get { Sync(); return showing; } }
-
-        /// <summary>Starts afresh in a new game session (see SdkRunner).</summary>
-        static void Sync()
-        {
-            if (session == SdkRunner.Session)
-                return;
-            session = SdkRunner.Session;
-            loading.Clear();
-            ready.Clear();
-            initialized = false;
-            showing = false;
-        }
+        public static bool isShowing { get { return showing; } }
 
         public static void Initialize(string gameId, bool testMode)
         {
-            Sync();
             if (initialized)
                 return;
             initialized = true;
@@ -68,13 +54,11 @@ namespace UnityEngine.Advertisements
 
         public static bool IsReady(string placementId)
         {
-            Sync();
             return ready.Contains(placementId ?? DefaultPlacement);
         }
 
         public static void Show(string placementId, ShowOptions showOptions)
         {
-            Sync();
             string placement = placementId ?? DefaultPlacement;
             Action<ShowResult> callback = showOptions != null ? showOptions.resultCallback : null;
             if (showing || !ready.Contains(placement))

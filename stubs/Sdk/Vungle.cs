@@ -17,52 +17,18 @@ public sealed class AdFinishedEventArgs
 
 public static class Vungle
 {
-    public static event Action<string> onAdStartedEvent
-    {
-        add { Sync(); started += value; }
-        remove { Sync(); started -= value; }
-    }
-
-    public static event Action<string, AdFinishedEventArgs> onAdFinishedEvent
-    {
-        add { Sync(); finished += value; }
-        remove { Sync(); finished -= value; }
-    }
-
-    public static event Action<string, bool> adPlayableEvent
-    {
-        add { Sync(); playable += value; }
-        remove { Sync(); playable -= value; }
-    }
+    public static event Action<string> onAdStartedEvent;
+    public static event Action<string, AdFinishedEventArgs> onAdFinishedEvent;
+    public static event Action<string, bool> adPlayableEvent;
 
     enum State { NotLoaded, Loading, Playable }
 
-    static Action<string> started;
-    static Action<string, AdFinishedEventArgs> finished;
-    static Action<string, bool> playable;
-
-    static int session;
     static string appId;
     static readonly Dictionary<string, State> placements = new Dictionary<string, State>();
     static bool playing;
 
-    /// <summary>Starts afresh in a new game session (see SdkRunner).</summary>
-    static void Sync()
-    {
-        if (session == SdkRunner.Session)
-            return;
-        session = SdkRunner.Session;
-        started = null;
-        finished = null;
-        playable = null;
-        appId = null;
-        placements.Clear();
-        playing = false;
-    }
-
     public static void init(string appId, string[] placementIds)
     {
-        Sync();
         Vungle.appId = appId;
         foreach (var id in placementIds)
         {
@@ -74,7 +40,6 @@ public static class Vungle
 
     public static void loadAd(string placement)
     {
-        Sync();
         State state;
         if (string.IsNullOrEmpty(appId) || placement == null || !placements.TryGetValue(placement, out state))
         {
@@ -88,7 +53,7 @@ public static class Vungle
         {
             placements[placement] = State.Playable;
             Debug.Log("[Vungle stand-in] placement " + placement + " loaded");
-            var handler = playable;
+            var handler = adPlayableEvent;
             if (handler != null)
                 handler(placement, true);
         });
@@ -96,7 +61,6 @@ public static class Vungle
 
     public static bool isAdvertAvailable(string placement)
     {
-        Sync();
         State state;
         return placement != null && placements.TryGetValue(placement, out state) && state == State.Playable && !playing;
     }
@@ -123,14 +87,14 @@ public static class Vungle
         }
         Debug.Log("[Vungle stand-in] playing a blank ad on " + placement + " for " + SdkRunner.AdLength + " s" +
                   (optionText.Length > 0 ? " (options:" + optionText + ")" : ""));
-        var startedHandler = started;
+        var startedHandler = onAdStartedEvent;
         if (startedHandler != null)
             startedHandler(placement);
         SdkRunner.After(SdkRunner.AdLength, () =>
         {
             playing = false;
             Debug.Log("[Vungle stand-in] ad on " + placement + " finished (completed view)");
-            var finishedHandler = finished;
+            var finishedHandler = onAdFinishedEvent;
             if (finishedHandler != null)
                 finishedHandler(placement, new AdFinishedEventArgs { IsCompletedView = true });
         });

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
@@ -43,7 +44,9 @@ namespace HeroStrikeHost
                     break;
                 case "gui":
                     var match = Regex.Match(argument, @"^(.*?)(?:\s+#(\d+))?$");
-                    if (!EngineHost.ClickGui(match.Groups[1].Value, match.Groups[2].Success ? int.Parse(match.Groups[2].Value) : 1))
+                    string label = match.Groups[1].Value;
+                    int occurrence = match.Groups[2].Success ? int.Parse(match.Groups[2].Value) : 1;
+                    if (EngineHost.GuiLabels.Count(l => l == label) < occurrence || !EngineHost.ClickGui(label, occurrence))
                         output.WriteLine("no OnGUI button labelled " + argument);
                     break;
                 case "key":

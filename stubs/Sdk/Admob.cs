@@ -4,7 +4,6 @@
 // (onAdOpened, then onAdClosed) and uses it up, so it must be loaded again; showing when none is
 // ready shows nothing. A banner that is shown loads for a while and then reports onAdLoaded.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using SdkStandIns;
 
@@ -14,7 +13,6 @@ namespace admob
     public static class AdmobEvent
     {
         public const string onAdLoaded = "onAdLoaded";
-        public const string onAdFailedToLoad = "onAdFailedToLoad";
         public const string onAdOpened = "onAdOpened";
         public const string onAdClosed = "onAdClosed";
     }
@@ -56,9 +54,6 @@ namespace admob
         bool interstitialReady;
         bool interstitialShowing;
 
-        /// <summary>The banners shown, by name; a new object each time one is shown.</summary>
-        readonly Dictionary<string, object> banners = new Dictionary<string, object>();
-
         Admob() { }
 
         public void initAdmob(string bannerId, string interstitialId)
@@ -79,11 +74,6 @@ namespace admob
             SdkRunner.After(SdkRunner.LoadDelay, () =>
             {
                 interstitialLoading = false;
-                if (string.IsNullOrEmpty(unit))
-                {
-                    Raise(interstitialEventHandler, AdmobEvent.onAdFailedToLoad, "no interstitial unit id (initAdmob not called)");
-                    return;
-                }
                 interstitialReady = true;
                 Debug.Log("[admob stand-in] interstitial loaded (" + unit + ")");
                 Raise(interstitialEventHandler, AdmobEvent.onAdLoaded, "");
@@ -116,34 +106,13 @@ namespace admob
 
         public void showBannerRelative(AdSize size, int position, int marginY, string name)
         {
-            if (banners.ContainsKey(name))
-            {
-                Debug.Log("[admob stand-in] banner " + name + " is already shown");
-                return;
-            }
-            var slot = new object();
-            banners[name] = slot;
-            string unit = bannerId;
-            Debug.Log("[admob stand-in] showing blank banner " + name + " (" + size + ", position " + position + ", marginY " + marginY + ")");
-            SdkRunner.After(SdkRunner.LoadDelay, () =>
-            {
-                object current;
-                if (!banners.TryGetValue(name, out current) || current != slot)
-                    return; // removed (or replaced) while loading
-                if (string.IsNullOrEmpty(unit))
-                {
-                    banners.Remove(name);
-                    Raise(bannerEventHandler, AdmobEvent.onAdFailedToLoad, "no banner unit id (initAdmob not called)");
-                    return;
-                }
-                Raise(bannerEventHandler, AdmobEvent.onAdLoaded, "");
-            });
+            Debug.Log("[admob stand-in] showing blank banner " + name + " (" + size + ", position " + position + ", marginY " + marginY + ", unit " + bannerId + ")");
+            SdkRunner.After(SdkRunner.LoadDelay, () => Raise(bannerEventHandler, AdmobEvent.onAdLoaded, ""));
         }
 
         public void removeBanner(string name)
         {
-            if (banners.Remove(name))
-                Debug.Log("[admob stand-in] banner " + name + " removed");
+            Debug.Log("[admob stand-in] banner " + name + " removed");
         }
 
         static void Raise(Action<string, string> handler, string eventName, string msg)

@@ -47,39 +47,11 @@ public class DGParamManager : MonoBehaviour
 
     Dictionary<string, int> ReadTable()
     {
-        var result = new Dictionary<string, int>();
         string path = Path.Combine(AppContext.BaseDirectory, TableFileName);
-        if (!File.Exists(path))
-        {
-            Debug.LogWarning("[param table stand-in] no table file at " + path + "; every parameter takes its fallback");
-            return result;
-        }
-        try
-        {
-            using (var doc = JsonDocument.Parse(File.ReadAllText(path)))
-            {
-                JsonElement appTable;
-                if (doc.RootElement.ValueKind != JsonValueKind.Object || !doc.RootElement.TryGetProperty(tableKey, out appTable)
-                    || appTable.ValueKind != JsonValueKind.Object)
-                {
-                    Debug.LogWarning("[param table stand-in] " + path + " holds no table for key " + tableKey);
-                    return result;
-                }
-                foreach (var entry in appTable.EnumerateObject())
-                {
-                    int value;
-                    if (entry.Value.ValueKind == JsonValueKind.Number && entry.Value.TryGetInt32(out value))
-                        result[entry.Name] = value;
-                    else
-                        Debug.LogWarning("[param table stand-in] parameter " + entry.Name + " is not an int");
-                }
-            }
-        }
-        catch (Exception e)
-        {
-            Debug.LogError("[param table stand-in] cannot read " + path + ": " + e.Message);
-            return new Dictionary<string, int>();
-        }
+        var tables = JsonSerializer.Deserialize<Dictionary<string, Dictionary<string, int>>>(File.ReadAllText(path));
+        Dictionary<string, int> result;
+        if (!tables.TryGetValue(tableKey, out result))
+            result = new Dictionary<string, int>();
         Debug.Log("[param table stand-in] read " + result.Count + " parameters for " + tableKey + " from " + path);
         return result;
     }

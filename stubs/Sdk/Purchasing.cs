@@ -2,8 +2,8 @@
 // layer IAPPurchasingAndroid drives. No store can be reached and nothing can be paid here, so the
 // store answers unpaid: Initialize answers OnInitialized with the products the builder holds (or
 // OnInitializeFailed with NoProductsAvailable when it holds none) after a while; every purchase is
-// answered after a while with OnPurchaseFailed (PaymentDeclined, or ProductUnavailable for an id
-// the builder did not hold), never with ProcessPurchase; the receipt validator holds no key and
+// answered after a while with OnPurchaseFailed (PaymentDeclined), never with ProcessPurchase; the
+// receipt validator holds no key and
 // refuses every receipt with IAPSecurityException.
 using System;
 using System.Collections.Generic;
@@ -24,7 +24,6 @@ namespace UnityEngine.Purchasing
 
     public enum PurchaseFailureReason
     {
-        ProductUnavailable,
         PaymentDeclined
     }
 
@@ -153,7 +152,6 @@ namespace UnityEngine.Purchasing
     {
         readonly IStoreListener listener;
         readonly List<ProductDefinition> products;
-        Action<Product> deferredListener;
 
         public UnpaidStore(IStoreListener listener, List<ProductDefinition> products)
         {
@@ -163,19 +161,9 @@ namespace UnityEngine.Purchasing
 
         public void InitiatePurchase(string productId)
         {
-            var definition = products.Find(p => p.id == productId);
-            PurchaseFailureReason reason;
-            if (definition == null)
-            {
-                definition = new ProductDefinition(productId, ProductType.Consumable);
-                reason = PurchaseFailureReason.ProductUnavailable;
-                Debug.Log("[IAP stand-in] purchase of " + productId + ": unknown product");
-            }
-            else
-            {
-                reason = PurchaseFailureReason.PaymentDeclined;
-                Debug.Log("[IAP stand-in] purchase of " + productId + ": no payment can be made here");
-            }
+            var definition = products.Find(p => p.id == productId) ?? new ProductDefinition(productId, ProductType.Consumable);
+            var reason = PurchaseFailureReason.PaymentDeclined;
+            Debug.Log("[IAP stand-in] purchase of " + productId + ": no payment can be made here");
             var product = new Product(definition, null);
             SdkRunner.After(SdkRunner.ReplyDelay, () =>
             {
@@ -189,10 +177,9 @@ namespace UnityEngine.Purchasing
             return this is T ? (T)(object)this : default(T);
         }
 
+        /// No purchase is ever deferred here, so the listener is never called.
         public void RegisterPurchaseDeferredListener(Action<Product> callback)
         {
-            // No purchase is ever deferred here; the listener is kept and never called.
-            deferredListener = callback;
         }
     }
 }
@@ -206,14 +193,10 @@ namespace UnityEngine.Purchasing.Security
 
     public sealed class CrossPlatformValidator
     {
-        readonly byte[] googlePublicKey;
-        readonly byte[] appleRootCert;
         readonly string appId;
 
         public CrossPlatformValidator(byte[] googlePublicKey, byte[] appleRootCert, string appId)
         {
-            this.googlePublicKey = googlePublicKey ?? new byte[0];
-            this.appleRootCert = appleRootCert ?? new byte[0];
             this.appId = appId;
         }
 
@@ -222,10 +205,7 @@ namespace UnityEngine.Purchasing.Security
         /// </summary>
         public void Validate(string receipt)
         {
-            if (string.IsNullOrEmpty(receipt))
-                throw new IAPSecurityException("empty receipt");
-            throw new IAPSecurityException("receipt for " + appId + " cannot be verified: the validator holds no key (" +
-                                           googlePublicKey.Length + " bytes Google, " + appleRootCert.Length + " bytes Apple)");
+            throw new IAPSecurityException("receipt for " + appId + " cannot be verified: the validator holds no key");
         }
     }
 

@@ -56,14 +56,13 @@ namespace UnityEngine
     {
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
         public float pixelsPerUnit { get; private set; }
 
         public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0)); } }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture?.name ?? string.Empty };
+            return new Sprite { texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit, name = texture?.name ?? string.Empty };
         }
     }
 
@@ -95,7 +94,6 @@ namespace UnityEngine
         public bool isPlaying { get { return m_Playing || Time.time < m_OneShotEnd; } }
 
         public void Play() { m_Playing = m_Clip != null; }
-        public void Stop() { m_Playing = false; m_OneShotEnd = 0; }
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { if (clip != null) m_OneShotEnd = Math.Max(m_OneShotEnd, Time.time + clip.length); }
 
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f) { }
@@ -160,7 +158,6 @@ namespace UnityEngine
     public sealed class Animator : ClipPlayer
     {
         [SerializeField] RuntimeAnimatorController m_Controller;
-        readonly Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
 
         public RuntimeAnimatorController runtimeAnimatorController
         {
@@ -183,11 +180,8 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value)
         {
-            m_Bools[name] = value;
             if (value) SetTrigger(name);
         }
-
-        public bool GetBool(string name) { return m_Bools.TryGetValue(name, out var v) && v; }
     }
 
     public sealed class Animation : ClipPlayer
@@ -232,22 +226,20 @@ namespace UnityEngine
     {
         [SerializeField] bool m_IsKinematic;
         [SerializeField] float m_GravityScale = 1f;
-        public Vector2 velocity;
-        public float mass = 1f;
+        Vector2 m_Velocity;
 
         public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
-        public float gravityScale { get { return m_GravityScale; } set { m_GravityScale = value; } }
 
         public void AddForce(Vector2 force)
         {
-            if (!m_IsKinematic) velocity += force / mass * Time.fixedDeltaTime;
+            if (!m_IsKinematic) m_Velocity += force * Time.fixedDeltaTime;
         }
 
         internal void Integrate(float dt)
         {
             if (m_IsKinematic) return;
-            velocity += Physics2D.gravity * m_GravityScale * dt;
-            transform.position += (Vector3)(velocity * dt);
+            m_Velocity += Physics2D.gravity * m_GravityScale * dt;
+            transform.position += (Vector3)(m_Velocity * dt);
         }
     }
 
@@ -265,10 +257,8 @@ namespace UnityEngine
     public abstract class Collider2D : Behaviour
     {
         [SerializeField] bool m_IsTrigger;
-        [SerializeField] Vector2 m_Offset;
 
         public bool isTrigger { get { return m_IsTrigger; } set { m_IsTrigger = value; } }
-        public Vector2 offset { get { return m_Offset; } set { m_Offset = value; } }
 
         public Rigidbody2D attachedRigidbody
         {
@@ -287,8 +277,7 @@ namespace UnityEngine
             get
             {
                 Vector3 s = transform.lossyScale;
-                Vector3 center = transform.position + new Vector3(m_Offset.x * s.x, m_Offset.y * s.y, 0);
-                return new Bounds(center, new Vector3(Math.Abs(LocalSize.x * s.x), Math.Abs(LocalSize.y * s.y), 0));
+                return new Bounds(transform.position, new Vector3(Math.Abs(LocalSize.x * s.x), Math.Abs(LocalSize.y * s.y), 0));
             }
         }
     }

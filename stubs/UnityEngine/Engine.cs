@@ -585,12 +585,6 @@ namespace UnityEngine
             s_PendingLoad = index;
         }
 
-        internal static void LoadScene(int index)
-        {
-            if (index < 0 || index >= s_BuildScenes.Count) { Debug.LogError("Cannot load scene: Invalid scene index " + index); return; }
-            s_PendingLoad = index;
-        }
-
         internal static void DoLoad(int index)
         {
             if (s_Active != null)

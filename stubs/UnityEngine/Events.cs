@@ -36,8 +36,6 @@ namespace UnityEngine.Events
 
         protected void AddCall(Delegate d) { m_Calls.Add(d); }
 
-        protected void RemoveCall(Delegate d) { m_Calls.Remove(d); }
-
         protected void InvokeAll(object[] args)
         {
             foreach (var call in m_PersistentCalls.ToArray())
@@ -61,7 +59,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { AddCall(call); }
-        public void RemoveListener(UnityAction call) { RemoveCall(call); }
         public void Invoke() { InvokeAll(new object[0]); }
     }
 
@@ -69,7 +66,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { AddCall(call); }
-        public void RemoveListener(UnityAction<T0> call) { RemoveCall(call); }
         public void Invoke(T0 arg0) { InvokeAll(new object[] { arg0 }); }
     }
 }

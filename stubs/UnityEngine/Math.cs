@@ -152,8 +152,6 @@ namespace UnityEngine
         /// Float range: both ends inclusive.
         public static float Range(float min, float max) { return min + (float)s_Random.NextDouble() * (max - min); }
 
-        public static float value { get { return (float)s_Random.NextDouble(); } }
-
         public static Vector2 insideUnitCircle
         {
             get

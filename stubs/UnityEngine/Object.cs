@@ -132,8 +132,6 @@ namespace UnityEngine
 
         public Component GetComponentInChildren(Type type, bool includeInactive = false) { return m_Transform.GetComponentInChildren(type, includeInactive); }
 
-        public void SendMessage(string methodName, object value = null) { Engine.SendMessage(this, methodName, value); }
-
         public static GameObject Find(string name) { return Engine.Find(name); }
     }
 
@@ -156,8 +154,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
 
         public Component GetComponentInChildren(Type type, bool includeInactive = false) { return m_GameObject.GetComponentInChildren(type, includeInactive); }
-
-        public void SendMessage(string methodName, object value = null) { m_GameObject.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -171,8 +167,6 @@ namespace UnityEngine
             get { return m_Enabled; }
             set { if (m_Enabled != value) { m_Enabled = value; Engine.Refresh(this); } }
         }
-
-        public bool isActiveAndEnabled { get { return m_Live; } }
 
         internal virtual void Tick(float dt) { }
     }

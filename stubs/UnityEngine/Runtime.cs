@@ -17,7 +17,6 @@ namespace UnityEngine
         public static float deltaTime { get { return s_DeltaTime; } }
         public static float time { get { return s_Time; } }
         public static float realtimeSinceStartup { get { return s_Realtime; } }
-        public static int frameCount { get { return Engine.s_Frame; } }
         public static float fixedDeltaTime { get { return 0.02f; } }
     }
 
@@ -185,9 +184,7 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { s_Dirty |= Values.Remove(key); }
         public static void DeleteAll() { Values.Clear(); s_Dirty = true; }
-        public static void Save() { s_Dirty = true; Flush(); }
 
         internal static void Flush()
         {
@@ -269,21 +266,8 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
-    }
-
     public static class SceneManager
     {
         public static void LoadScene(string sceneName) { Engine.LoadScene(sceneName); }
-
-        public static void LoadScene(int sceneBuildIndex) { Engine.LoadScene(sceneBuildIndex); }
-
-        public static Scene GetActiveScene()
-        {
-            return new Scene { name = Engine.s_Active?.name ?? string.Empty, buildIndex = Engine.s_Active?.buildIndex ?? -1 };
-        }
     }
 }

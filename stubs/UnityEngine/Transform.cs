@@ -59,8 +59,6 @@ namespace UnityEngine
 
         public Transform GetChild(int index) { return m_Children[index]; }
 
-        public Transform root { get { return m_Parent is null ? this : m_Parent.root; } }
-
         public Transform Find(string path)
         {
             Transform current = this;

@@ -34,12 +34,7 @@ namespace UnityEngine.UI
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
     }
 
-    public class Selectable : MonoBehaviour
-    {
-        [SerializeField] bool m_Interactable = true;
-
-        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-    }
+    public class Selectable : MonoBehaviour { }
 
     public class Button : Selectable
     {
@@ -57,8 +52,6 @@ namespace UnityEngine.UI
         [SerializeField] float m_MaxValue = 1f;
         [SerializeField] float m_Value;
 
-        public float minValue { get { return m_MinValue; } set { m_MinValue = value; this.value = m_Value; } }
-        public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; this.value = m_Value; } }
         public float value { get { return m_Value; } set { m_Value = Mathf.Clamp(value, m_MinValue, m_MaxValue); } }
     }
 

@@ -93,6 +93,10 @@ namespace HeroStrikeTests
             Assert.False(Shown("Canvas/BigBossRewardPanel"));
             Assert.Equal("Reward", GameRun.TextOf("Canvas/NoticePopup/Title"));
             Assert.True(Player.coinFloat >= coins + Player.GetMinLuckyBox());
+
+            float diamonds = Player.diamond;
+            run.Run("click RewardPopup/WatchButton", "wait 1.5");
+            Assert.Equal(diamonds + 10, Player.diamond);
             Assert.Empty(EngineHost.Errors);
         }
 

@@ -607,6 +607,7 @@ namespace HeroStrike
             rewardPopup.SetActive(true);
             rewardPopup.GetComponent<RewardPopup>().SetWatchButtonActive();
             rewardPopup.GetComponent<RewardPopup>().VisibleLevelReward();
+            rewardPopup.GetComponent<RewardPopup>().SetGiftNumber(10, true);
             rewardPopup.GetComponent<RewardPopup>().SetTitle("<color=red>"+stage.ToString()+XLocalization.Get("Stages")+"</color>"+XLocalization.Get("Clear")+"!!!");
             rewardPopup.GetComponent<RewardPopup>().SetDescription(XLocalization.Get("Found Diamonds after the stage. I must watch a video to earn Diamonds"));
 

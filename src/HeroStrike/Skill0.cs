@@ -15,7 +15,7 @@ public class Skill0 : MonoBehaviour
         hitNumbers = 0;
         SkillItem item = Singleton<GameData>.GetInstance().skillInformation.items[0];
         int level = Singleton<MyPlayerManager>.GetInstance().skillLevels[0];
-        currentX = item.baseIndex + level * item.deltaIndex;
+        currentX = item.baseIndex + (level - 1) * item.deltaIndex;
         damage = currentX * Singleton<MyPlayerManager>.GetInstance().CalculateCurrentDamage();
     }
 

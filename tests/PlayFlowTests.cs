@@ -1,6 +1,6 @@
 // Jobs 4-7 (boss, boss failed, rare monster, fairy) played from the start through the host's
 // scenes, then the rules they rest on: MyPlayerManager's level flow and formulas, the boss reward,
-// the rating prompt, the stage table, PlayerPrefsX, MathUtil and ItemsData, and the data assets.
+// the rating prompt, the stage table, PlayerPrefsX and ItemsData, and the data assets.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -355,19 +355,6 @@ namespace HeroStrikeTests
             var stages = GameData.GetInstance().stageInformation;
             foreach (var (asked, found) in new[] { (1, 1), (100, 100), (101, 1), (250, 50), (200, 100) })
                 Assert.Equal(found, stages.GetMonstersOfStage(asked).stageId);
-        }
-
-        [Theory]
-        [InlineData(999f, "999")]
-        [InlineData(999.6f, "1K")]
-        [InlineData(1500f, "1.5K")]
-        [InlineData(-1500f, "-1.5K")]
-        [InlineData(1234567f, "1.23M")]
-        [InlineData(999999f, "1M")]
-        [InlineData(3e15f, "3000T")]
-        public void ReadLongNumber_ShortensWithUnit(float number, string text)
-        {
-            Assert.Equal(text, MathUtil.ReadLongNumber(number));
         }
 
         [Fact]

@@ -79,7 +79,7 @@ namespace HeroStrike
             
             skillMenuItem.VisibleBuyButton();
 
-            if (Singleton<MyPlayerManager>.GetInstance().coinFloat > cost)
+            if (Singleton<MyPlayerManager>.GetInstance().coinFloat >= cost)
             {
                 if (level > 0)
                 {

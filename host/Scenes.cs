@@ -98,6 +98,7 @@ namespace HeroStrikeHost
             popup.popupText = Text("PopupText", popup.transform, "").gameObject;
             popup.yesButton = Button("YesButton", popup.transform).gameObject;
             popup.noButton = Button("NoButton", popup.transform).gameObject;
+            Button("ResetDataButton", c, typeof(Menu_ResetData));
 
             Ui("SoundToggle", c, typeof(Toggle), typeof(UIToggle));
             Go("Entry", null, typeof(Entry));

@@ -165,6 +165,7 @@ namespace HeroStrikeTests
         {
             using var run = new GameRun();
             run.Run("wait 1.1");
+            Assert.False(Shown("Canvas/Popup"));
             var info = new EventInfo();
             info.eventString.Add("Name", "Loading");
             PopupManager.GetInstance().ShowPopup("Start over?", "PlayGame", info);
@@ -213,15 +214,22 @@ namespace HeroStrikeTests
             using var run = new GameRun(saved: new Dictionary<string, object> { { "currentStage", 5 }, { "coinFloat", 1e6f } });
             run.Run("wait 0.1");
             Assert.Equal(new Vector2(1128.1f, 1567.3f), GameRun.Find("Canvas/Loading").GetComponent<RectTransform>().sizeDelta);
-            run.Play();
-            Assert.Equal("5-1", GameRun.TextOf("Canvas/StageBackground/StageText"));
-            Player.GameIsWillReset = true;
-            SceneManager.LoadScene("Loading");
+            run.Run("wait 1", "click ResetDataButton");
+            Assert.Equal("Reset all data?", GameRun.TextOf("Canvas/Popup/PopupText"));
+            run.Run("click Popup/NoButton");
+            Assert.False(Shown("Canvas/Popup"));
+            Assert.False(Player.GameIsWillReset);
+            run.Run("click ResetDataButton", "click Popup/YesButton");
+            Assert.Equal("Loading", EngineHost.SceneName);
             run.Run("wait 1.2");
             Assert.Equal("Gameplay", EngineHost.SceneName);
             Assert.Equal("1-1", GameRun.TextOf("Canvas/StageBackground/StageText"));
-            Assert.Equal(10000f, Player.coinFloat);
             Assert.False(Player.GameIsWillReset);
+
+            run.Restart();
+            run.Play();
+            Assert.Equal("1-1", GameRun.TextOf("Canvas/StageBackground/StageText"));
+            Assert.Equal((10000f, 20f), (Player.coinFloat, Player.diamond));
             Assert.Empty(EngineHost.Errors);
         }
 
@@ -402,17 +410,6 @@ namespace HeroStrikeTests
             Assert.True(content == null);
             Assert.Equal(0f, GameRun.Find("Canvas/ChooseCampaign/Scroll View/Viewport/Content").transform.localPosition.x);
             Assert.Empty(EngineHost.Errors);
-        }
-
-        [Fact]
-        public void PopupNoJustCloses()
-        {
-            using var run = new GameRun();
-            run.Run("wait 1.1");
-            PopupManager.GetInstance().ShowPopup("Enter?", "EnterMap", null);
-            run.Run("click Popup/NoButton");
-            Assert.False(Shown("Canvas/Popup"));
-            Assert.Equal("Main", EngineHost.SceneName);
         }
 
         [Fact]

@@ -312,6 +312,15 @@ namespace HeroStrikeTests
             Assert.InRange(player.coinFloat - coins, 4799f, 4803f);
             Assert.InRange(player.CalculateRewardGold(), 0f, 1f);
             Assert.Equal(12, PlayerPrefs.GetInt("lastCurrentStageGetReward"));
+
+            // Each claim makes its stage the rate of the next one, in the same session.
+            player.currentStage = 15;
+            player.lastTimeGetReward = DateTime.Now.AddMinutes(-60).ToString();
+            coins = player.coinFloat;
+            player.GetReward();
+            Assert.InRange(player.coinFloat - coins, 3599f, 3602f);
+            player.lastTimeGetReward = DateTime.Now.AddMinutes(-60).ToString();
+            Assert.InRange(player.CalculateRewardGold(), 4499f, 4502f);
         }
 
         [Theory]

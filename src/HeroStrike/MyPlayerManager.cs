@@ -615,8 +615,8 @@ namespace HeroStrike
 
             lastTimeGetReward = DateTime.Now.ToString();
             PlayerPrefs.SetString("lastTimeGetReward", lastTimeGetReward);
-            // The current stage is saved as the next rate basis; the lastCurrentStageGetReward
-            // field only picks it up when Initialize reloads.
+            // The current stage is the next rate basis.
+            lastCurrentStageGetReward = currentStage;
             PlayerPrefs.SetInt("lastCurrentStageGetReward", currentStage);
 
 			EventInfo getReward = new EventInfo ();
@@ -634,6 +634,7 @@ namespace HeroStrike
 
 			lastTimeGetReward = DateTime.Now.ToString();
 			PlayerPrefs.SetString("lastTimeGetReward", lastTimeGetReward);
+			lastCurrentStageGetReward = currentStage;
 			PlayerPrefs.SetInt("lastCurrentStageGetReward", currentStage);
 		}
 

@@ -246,8 +246,7 @@ namespace HeroStrike
 			// keep the same spelling.
 			timePlayInDay = PlayerPrefs.GetFloat("timePlayerInDay",0f);
 			// A stored day that differs from today starts a fresh daily total and clears the tier
-			// of quest 0, which CheckQuestNoti tests against daily play time; the cleared tier
-			// lives only in memory until a later call saves questCompleted.
+			// of quest 0, which CheckQuestNoti tests against daily play time.
 			if(!lastDateDay.Equals(DateTime.Now.ToString("d")))
 			{
 				lastDateDay =  DateTime.Now.ToString("d");
@@ -256,6 +255,7 @@ namespace HeroStrike
 				PlayerPrefs.SetFloat("timePlayerInDay",0f);
 				//删除游戏时间的成就进度
 				questCompleted[0] = 0;
+				PlayerPrefsX.SetIntArray("questCompleted", questCompleted);
 			}
 
 			monsterKills = PlayerPrefs.GetFloat("monsterKills",0f);
@@ -970,10 +970,9 @@ namespace HeroStrike
 
 					switch(i)
 					{
-						// Quest 0 uses a fixed threshold of 1800 on daily play time instead of its
-						// tier target.
+						// Quest 0's tier target is in minutes of daily play time.
 						case 0:
-							if(timePlayInDay >= 1800)
+							if(timePlayInDay / 60f >= totalNum)
 							{
 								return true;
 							}

@@ -557,12 +557,11 @@ namespace HeroStrike
 		//重置技能的冷却时间
 		public void ResetSkillsCooldown()
 		{
-			// The deadlines are cleared in memory only; the next SetStringArray call in UsingSkill
-			// is what saves the emptied entries.
 			for(int i = 0 ; i < skillDeadlines.Length ; i++)
 			{
 				skillDeadlines [i] = string.Empty;
 			}
+			PlayerPrefsX.SetStringArray ("skillDeadlines", skillDeadlines);
 		}
 
         //升级子弹的方法 
@@ -588,12 +587,11 @@ namespace HeroStrike
 		public void UsingSkill (int id, float duration)
 		{
 			// The deadline is now plus cooldown plus duration plus one second; a 60 s cooldown
-			// with a 30 s duration gives 91 s ahead. ToLongTimeString keeps only the time of day,
-			// with no date.
+			// with a 30 s duration gives 91 s ahead, stored with its date.
 			usingSkills [id] = 1;
 			//进行技能冷却的时间的计算
 			DateTime deadline = DateTime.Now.AddSeconds (GameData.GetInstance().skillInformation.items[id].cooldown + duration + 1f);
-			skillDeadlines [id] = deadline.ToLongTimeString ();
+			skillDeadlines [id] = deadline.ToString ();
 			PlayerPrefsX.SetStringArray ("skillDeadlines", skillDeadlines);
 		}
 

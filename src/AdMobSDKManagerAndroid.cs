@@ -46,9 +46,11 @@ public class AdMobSDKManagerAndroid : MonoBehaviour, IAdMobSDKManager
         ad = Admob.Instance();
         ad.initAdmob(SDKData.ADMOB_BANNER_KEY, SDKData.ADMOB_INTER_KEY);
 
-        // Each LoadInterAd call subscribes again, and SDKController calls it whenever no
-        // interstitial is ready. After n calls every plugin event reaches each handler n times.
+        // SDKController calls this whenever no interstitial is ready, so the handlers are
+        // taken off before they are subscribed: each plugin event reaches them once.
+        ad.interstitialEventHandler -= onInterstitialEvent;
         ad.interstitialEventHandler += onInterstitialEvent;
+        ad.bannerEventHandler -= onBannerEvent;
         ad.bannerEventHandler += onBannerEvent;
 
         ad.loadInterstitial();

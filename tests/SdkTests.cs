@@ -137,6 +137,7 @@ namespace HeroStrikeTests
                 Assert.Equal(1, Count(run, "无可用插屏广告", mark));
                 firstPicks.Add(run.Logs.Skip(mark).First(l => l.Contains("playing a blank")));
                 run.Run("wait 2.5");
+                Assert.Equal(1, Count(run, "插屏 onAdLoaded", mark));     // AdMob's handler hears each load once
             }
             Assert.True(firstPicks.Count > 1, "the first pick was always the same network");
 

@@ -286,12 +286,12 @@ public class SDKController : _Singleton<SDKController>
     }
 
     /// <summary>
-    /// Returns the opposite of the rate manager's answer, and the call also adds one to today's
-    /// prompt count there.
+    /// Returns the rate manager's answer, and the call also adds one to today's prompt count
+    /// there.
     /// </summary>
     public bool NeedToShowRate()
     {
-        return !_rate.NeedToShowRate();
+        return _rate.NeedToShowRate();
     }
 
     public void ShowRateOrInterAd()

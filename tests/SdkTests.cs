@@ -223,6 +223,7 @@ namespace HeroStrikeTests
                 for (int i = 0; i < 3; i++) SDKController.Instance.ShowRateOrInterAd();
                 Assert.Equal(2, Count(run, RateUs));
                 Assert.Equal(1, Interstitials(run));
+                Assert.False(SDKController.Instance.NeedToShowRate());
             }
             using (var run = Ready(new GameRun()))
             {

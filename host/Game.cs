@@ -79,7 +79,7 @@ namespace HeroStrikeHost
         }
 
         /// Presses the first active, enabled Button (or Toggle) whose name or path ends with the
-        /// given name, then steps one frame.
+        /// given name, once the pending Starts have run, then steps one frame.
         bool Click(string name)
         {
             foreach (var go in EngineHost.Objects())
@@ -90,9 +90,8 @@ namespace HeroStrikeHost
                 if (!((button != null && button.enabled) || (toggle != null && toggle.enabled))) continue;
                 string path = PathOf(go.transform);
                 if (go.name != name && path != name && !path.EndsWith("/" + name)) continue;
-                if (button != null) button.onClick.Invoke();
-                else toggle.isOn = !toggle.isOn;
-                EngineHost.Step();
+                if (button != null) EngineHost.Press(button.onClick.Invoke);
+                else EngineHost.Press(() => toggle.isOn = !toggle.isOn);
                 return true;
             }
             output.WriteLine("no active, enabled button named " + name);

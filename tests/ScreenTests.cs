@@ -122,7 +122,7 @@ namespace HeroStrikeTests
             Assert.Equal(diamonds + 199, Player.diamond);
             Assert.Equal("x 199", GameRun.TextOf("Canvas/RewardPopup/Content1/GiftNumber"));
             Assert.False(Shown("Canvas/RewardPopup/WatchButton"));
-            run.Run("click RewardPopup/OkButton");
+            run.Run("click RewardPopup/CancelButton");
             Assert.False(Shown("Canvas/RewardPopup"));
 
             var icon = GameRun.Find("Canvas/Push/GameIcon").GetComponent<Image>();

@@ -606,12 +606,7 @@ namespace UnityEngine
             Time.s_Realtime += dt;
             Input.BeginFrame();
 
-            foreach (var b in s_Behaviours.ToArray())
-                if (b.m_Live && !b.m_Started && b is MonoBehaviour)
-                {
-                    b.m_Started = true;
-                    SendLifecycle(b, "Start");
-                }
+            StartPending();
 
             Physics(dt);
 
@@ -630,6 +625,17 @@ namespace UnityEngine
             GUI.EndFrame();
 
             EndFrame();
+        }
+
+        /// Start for every live behaviour that has not had it yet.
+        internal static void StartPending()
+        {
+            foreach (var b in s_Behaviours.ToArray())
+                if (b.m_Live && !b.m_Started && b is MonoBehaviour)
+                {
+                    b.m_Started = true;
+                    SendLifecycle(b, "Start");
+                }
         }
 
         internal static void EndFrame()

@@ -49,6 +49,15 @@ namespace UnityEngine
 
         public static void PressKey(KeyCode key) { Input.s_Pending.Add(key); }
 
+        /// Presses a UI element after the Starts still pending, as the player's event system
+        /// handles input only once they have run, then steps one frame.
+        public static void Press(Action press)
+        {
+            Engine.StartPending();
+            press();
+            Step();
+        }
+
         /// Clicks the occurrence-th OnGUI button with this label during the next frame; returns
         /// whether a button took the click.
         public static bool ClickGui(string label, int occurrence = 1)

@@ -1,7 +1,7 @@
 /*
  * Number helpers for the menus: big amounts read with a unit (1500 -> "1.5K"), smaller ones keep
- * their fraction (0.5 -> "0.5"), and the signed angle
- * in degrees, in (-180, 180], that turns one direction into another about the z axis.
+ * their fraction (0.5 -> "0.5"), and the signed angle in degrees, in (-180, 180], that turns one
+ * direction into another about the z axis.
  */
 using System;
 using UnityEngine;

@@ -95,7 +95,7 @@ namespace HeroStrike
                 }
 
 
-                if (shopItem.itemKind == ItemKind.AUTO_FIRE)
+                if (shopItem.itemKind == ItemKind.RESET_COOLDOWN)
                 {
                     if (Singleton<MyPlayerManager>.GetInstance().hasBuyResetSkillCountdown > 0)
                     {

@@ -1,6 +1,8 @@
 // Jobs 1-3: launch with saved progress, tap attack, a kill paying coins and moving the waves on.
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using HeroStrike;
 using UnityEngine;
 using UnityEngine.UI;
@@ -115,6 +117,11 @@ namespace HeroStrikeTests
             Assert.Equal(1f, Blood());
             run.Run("wait 1");
             Assert.DoesNotContain(coins, c => c != null && c.activeInHierarchy);
+
+            // The killed monster's listeners went with it: only the live one still hears hits.
+            var events = (IDictionary)typeof(BaseFramework.EventManager).GetField("events", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var calls = (IEnumerable<System.Delegate>)typeof(UnityEngine.Events.UnityEventBase).GetField("m_Calls", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(events["HitBullet"]);
+            Assert.Single(calls, d => d.Target is Monster);
             Assert.Empty(EngineHost.Errors);
         }
 

@@ -1,6 +1,6 @@
 /*
- * Named game events: one UnityEvent<EventInfo> per name. A listener stays subscribed for the life
- * of the program; one whose object has been destroyed is skipped by UnityEvent.
+ * Named game events: one UnityEvent<EventInfo> per name. A listener stays subscribed until
+ * StopListening takes it off; one whose object has been destroyed is skipped by UnityEvent.
  */
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -20,6 +20,15 @@ namespace BaseFramework
 				events.Add(eventName, thisEvent);
 			}
 			thisEvent.AddListener(listener);
+		}
+
+		public static void StopListening(string eventName, UnityAction<EventInfo> listener)
+		{
+			UnityEvent<EventInfo> thisEvent;
+			if (events.TryGetValue(eventName, out thisEvent))
+			{
+				thisEvent.RemoveListener(listener);
+			}
 		}
 
 		public static void TriggerEvent(string eventName, EventInfo info = null)

@@ -166,6 +166,17 @@ namespace HeroStrike
 			}
 		}
 
+		private void OnDestroy()
+		{
+			// Takes off the listeners Start added, so destroyed monsters do not pile up on the events.
+			BaseFramework.EventManager.StopListening("HitBullet", BeHitted);
+			BaseFramework.EventManager.StopListening("HitContinuosly", BeHitted);
+			BaseFramework.EventManager.StopListening("PauseAnimation", Pause);
+			BaseFramework.EventManager.StopListening("ResumeAnimation", Resume);
+			BaseFramework.EventManager.StopListening("RefightingWithBoss", ForceDead);
+			BaseFramework.EventManager.StopListening("CoinClickMonster", CallForGenerateCoin);
+		}
+
 		#endregion
 
 		#region Define methods

@@ -37,7 +37,7 @@ namespace HeroStrike
         {
             // insideUnitCircle gives an XY point, so targets keep the centre's z. Each frame moves
             // a roamSpeed × deltaTime fraction of the way, and within 0.3 units a new coroutine
-            // picks the next target.
+            // picks the next target a frame later.
             Vector3 randomInCircle = Random.insideUnitCircle * roamRadius;
             Vector3 randomPosition = centerPos + randomInCircle;
             float distance = (transform.position - randomPosition).magnitude;
@@ -48,6 +48,7 @@ namespace HeroStrike
                 yield return false;
             }
 
+            yield return false;
             StartCoroutine(RoamAround());
 
 

@@ -22,6 +22,7 @@ namespace HeroStrikeTests
             using var run = new GameRun(saved: new Dictionary<string, object>
             {
                 { "currentStage", 7 }, { "currentLevel", 4 }, { "coinFloat", 12345f }, { "diamond", 77f }, { "bulletID", 2 }, { "bulletLevel", 3 },
+                { "jackpotRate", 12f },
             });
             Assert.Equal("Loading", EngineHost.SceneName);
             run.Run("wait 1.1");
@@ -34,6 +35,7 @@ namespace HeroStrikeTests
             Assert.Equal(12345f.ToString("N0"), GameRun.TextOf("Canvas/CoinBackground/CoinText"));
             Assert.Equal(2, MyPlayerManager.GetInstance().currentBulletId);
             Assert.Equal(3, MyPlayerManager.GetInstance().currentBulletLevel);
+            Assert.Equal(12f, MyPlayerManager.GetInstance().jackpotRate);
 
             var monster = CurrentMonster();
             Assert.Equal(8, monster.level);

@@ -270,7 +270,7 @@ namespace HeroStrike
 			hasBuyAutoClick = PlayerPrefs.GetInt("hasBuyAutoClick",0);
 			hasBuyResetSkillCountdown = PlayerPrefs.GetInt("hasBuyResetSkillCountdown",0);
 
-			jackpotRate = PlayerPrefs.GetInt("jackpotRate",5);
+			jackpotRate = PlayerPrefs.GetFloat("jackpotRate",5);
 			criticalRate = PlayerPrefs.GetInt("criticalRate",5);
 			rareMonsterRate = PlayerPrefs.GetInt("rareMonsterRate",2);
 			fairyAppearanceRate = PlayerPrefs.GetInt("fairyAppearanceRate",1);

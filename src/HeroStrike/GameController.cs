@@ -537,7 +537,7 @@ namespace HeroStrike
         #region coroutine for next boss and next stage
         void CallForNextLevel(EventInfo info)
         {
-            StartCoroutine("WaitForNextLevel", 0);
+            StartCoroutine("WaitForNextLevel", 0f);
         }
 
         public void StopCoroutines()

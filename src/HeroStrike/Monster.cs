@@ -249,8 +249,8 @@ namespace HeroStrike
 				if (BaseFramework.Singleton<SoundGame>.GetInstance().bossDead != null)
 				{
 					BaseFramework.Singleton<BaseFramework.SoundManager>.GetInstance().PlayClipAtPoint(BaseFramework.Singleton<SoundGame>.GetInstance().bossDead, Vector3.zero);
-					BaseFramework.Singleton<MyPlayerManager>.GetInstance().SetBossFailed(false);
 				}
+				BaseFramework.Singleton<MyPlayerManager>.GetInstance().SetBossFailed(false);
 			}
 
 			//trigger the event of monsterDead

@@ -133,8 +133,7 @@ namespace HeroStrikeTests
                 run.Run("wait 0.1");
             run.Run("wait 0.1");
             Assert.Contains(run.Logs, l => l.StartsWith("WWW http://is1.mzstatic.com/"));
-            Assert.NotSame(before, icon.sprite);
-            Assert.Equal(8, icon.sprite.texture.width);
+            Assert.Same(before, icon.sprite);     // a failed download leaves the icon as it was
             Assert.Empty(EngineHost.Errors);
         }
 

@@ -79,9 +79,12 @@ namespace HeroStrike
 			Debug.Log("   图标网址:"+iconUrl);
 			WWW www = new WWW(iconUrl);
 			yield return www;
-			Sprite sprite = Sprite.Create(www.texture,new Rect(0,0,www.texture.width,www.texture.height),Vector2.one * 0.5f);
-			icon = sprite;
-			PushIcon.sprite = icon;
+			if(string.IsNullOrEmpty(www.error))
+			{
+				Sprite sprite = Sprite.Create(www.texture,new Rect(0,0,www.texture.width,www.texture.height),Vector2.one * 0.5f);
+				icon = sprite;
+				PushIcon.sprite = icon;
+			}
 			yield return null;
 		}
 

@@ -36,7 +36,7 @@ namespace HeroStrikeTests
                 .Select(t => t.GetComponent<SpriteRenderer>().sprite.name).ToList();
         }
 
-        static string Today { get { var now = DateTime.Now; return now.Year.ToString() + now.Month + now.Day; } }
+        static string Today { get { var now = DateTime.Now; return now.Year.ToString() + now.Month.ToString("D2") + now.Day.ToString("D2"); } }
 
         /// Saved values; the rare monster and the fairy stay away unless a test asks for them.
         static Dictionary<string, object> Saved(params (string key, object value)[] values)

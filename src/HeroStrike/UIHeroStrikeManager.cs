@@ -502,7 +502,7 @@ namespace HeroStrike
             bigBossRewardPanel.GetComponent<BigBossRewardPanel>().SetGold(gold);
             bigBossRewardPanel.GetComponent<BigBossRewardPanel>().CheckRank();
             
-            string lastShow = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString();
+            string lastShow = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString("D2") + DateTime.Now.Day.ToString("D2");
             
             if (PlayerPrefs.GetString("LastShowRateTime", "null") != lastShow)
             {

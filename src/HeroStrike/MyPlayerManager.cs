@@ -828,10 +828,8 @@ namespace HeroStrike
 		public void UpgradeMercenaryLevel (int id,int numLevel =1)
 		{
 			//增加总佣兵升级等级
-			UpdateTotalMercenaryLevels();
+			UpdateTotalMercenaryLevels(numLevel);
 
-			// UpdateTotalMercenaryLevels above adds one per call whatever numLevel is, while this
-			// line adds numLevel to the mercenary itself.
 			mercenaryLevels [id]+=numLevel;
 			PlayerPrefsX.SetIntArray ("mercenaryLevels", mercenaryLevels );
 			EventManager.TriggerEvent ("BuyMercenarySuccessfully", null);
@@ -1100,9 +1098,9 @@ namespace HeroStrike
 			PlayerPrefs.SetFloat ("numEarnFairy", numEarnFairy);
 		}
 
-		public void UpdateTotalMercenaryLevels ()
+		public void UpdateTotalMercenaryLevels (int numLevel = 1)
 		{
-			totalMercenaryLevels++;
+			totalMercenaryLevels += numLevel;
 			PlayerPrefs.SetFloat ("totalMercenaryLevels", totalMercenaryLevels);
 		}
 

@@ -43,7 +43,7 @@ namespace HeroStrike
             float distance = (transform.position - randomPosition).magnitude;
             while (distance > 0.3f) 
             {
-                transform.position = Vector3.Slerp(transform.position, randomPosition, roamSpeed * Time.deltaTime);
+                transform.position = Vector3.Lerp(transform.position, randomPosition, roamSpeed * Time.deltaTime);
                 distance = (transform.position - randomPosition).magnitude;
                 yield return false;
             }

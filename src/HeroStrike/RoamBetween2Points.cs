@@ -42,7 +42,7 @@ public class RoamBetween2Points : MonoBehaviour
         float tPos = 0;
         while (tPos < 1) {
             tPos += roamSpeed * Time.deltaTime / distance;
-            transform.position = Vector3.Slerp(startPosition, randomPoint, tPos);
+            transform.position = Vector3.Lerp(startPosition, randomPoint, tPos);
             yield return false;
         }
 

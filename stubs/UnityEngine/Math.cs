@@ -63,24 +63,6 @@ namespace UnityEngine
             return a + (b - a) * t;
         }
 
-        /// Spherical interpolation of two vectors seen as directions from the origin: the direction
-        /// turns at a steady angular rate and the length is interpolated linearly.
-        public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            float ma = a.magnitude, mb = b.magnitude;
-            if (ma < 1e-5f || mb < 1e-5f) return Lerp(a, b, t);
-            Vector3 na = a / ma, nb = b / mb;
-            double dot = Math.Max(-1.0, Math.Min(1.0, na.x * nb.x + na.y * nb.y + na.z * nb.z));
-            double omega = Math.Acos(dot);
-            float length = ma + (mb - ma) * t;
-            if (omega < 1e-4) return Lerp(na, nb, t).normalized * length;
-            if (Math.PI - omega < 1e-4) return Lerp(a, b, t);
-            double s = Math.Sin(omega);
-            Vector3 dir = na * (float)(Math.Sin((1 - t) * omega) / s) + nb * (float)(Math.Sin(t * omega) / s);
-            return dir * length;
-        }
-
         public override bool Equals(object o) { return o is Vector3 v && v == this; }
         public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
         public override string ToString() { return "(" + x.ToString("F2") + ", " + y.ToString("F2") + ", " + z.ToString("F2") + ")"; }

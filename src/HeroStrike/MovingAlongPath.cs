@@ -58,7 +58,7 @@ namespace HeroStrike {
             {
                 if (points.Count == 0)
                 {
-                    points.Add(transform.position);
+                    points.Add(localMovement ? transform.localPosition : transform.position);
                 }
             }
             else
@@ -106,7 +106,7 @@ namespace HeroStrike {
             {
                 if (points.Count == 0)
                 {
-                    points.Add(transform.position);
+                    points.Add(localMovement ? transform.localPosition : transform.position);
                 }
             }
         }

@@ -21,6 +21,11 @@ public class AdMobSDKManagerAndroid : MonoBehaviour, IAdMobSDKManager
 
     public event System.Action<bool> onInterCloseEvent;
 
+    /// <summary>
+    /// The callback of the last ShowAd_Inter, called when its interstitial closes.
+    /// </summary>
+    private System.Action _InterClosedEvent;
+
     #region IInterAdsHandler
 
     public bool InterAdsIsReady()
@@ -70,6 +75,7 @@ public class AdMobSDKManagerAndroid : MonoBehaviour, IAdMobSDKManager
     public void ShowAd_Inter(System.Action callback = null)
     {
         SDKController.SDKLog("调用显示插屏", "Admob");
+        _InterClosedEvent = callback;
         if (ad.isInterstitialReady())
         {
             SDKController.SDKLog("显示插屏", "Admob");
@@ -92,6 +98,17 @@ public class AdMobSDKManagerAndroid : MonoBehaviour, IAdMobSDKManager
     void onInterstitialEvent(string eventName, string msg)
     {
         SDKController.SDKLog("插屏 " + eventName + " " + msg, "Admob");
+        if (eventName == AdmobEvent.onAdClosed)
+        {
+            if (_InterClosedEvent != null)
+            {
+                _InterClosedEvent();
+            }
+            if (onInterCloseEvent != null)
+            {
+                onInterCloseEvent(true);
+            }
+        }
     }
 
     void onBannerEvent(string eventName, string msg)

@@ -128,16 +128,18 @@ namespace HeroStrikeTests
             // Each pick uses a network up: three calls in a row reach the three networks, a fourth
             // finds none ready and has them reload, so the next round finds all three again.
             var firstPicks = new HashSet<string>();
+            int closed = 0;
             for (int round = 0; round < 8; round++)
             {
                 int mark = run.Logs.Count;
-                for (int i = 0; i < 4; i++) SDKController.Instance.ShowInterAds();
+                for (int i = 0; i < 4; i++) SDKController.Instance.ShowInterAds(() => closed++);
                 foreach (var ad in new[] { AdmobInter, VungleInter, UnityInter })
                     Assert.Equal(1, Count(run, ad, mark));
                 Assert.Equal(1, Count(run, "无可用插屏广告", mark));
                 firstPicks.Add(run.Logs.Skip(mark).First(l => l.Contains("playing a blank")));
                 run.Run("wait 2.5");
                 Assert.Equal(1, Count(run, "插屏 onAdLoaded", mark));     // AdMob's handler hears each load once
+                Assert.Equal(3 * (round + 1), closed);                     // each shown interstitial calls back as it closes
             }
             Assert.True(firstPicks.Count > 1, "the first pick was always the same network");
 

@@ -72,11 +72,12 @@ public class RateManagerAndroid : MonoBehaviour, IRateManager
         // Only one callback is held, so a second Rate call replaces the first.
         onRateEvent = callback;
 
-        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject jojo = new AndroidJavaObject("com.zalvinia.rateus.JavaRateus");
-
-        jojo.CallStatic("app_launched", jo);
+        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+        using (AndroidJavaObject jojo = new AndroidJavaObject("com.zalvinia.rateus.JavaRateus"))
+        {
+            jojo.CallStatic("app_launched", jo);
+        }
     }
 
     public void OnRateFinished(string str)

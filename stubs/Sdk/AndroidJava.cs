@@ -1,11 +1,13 @@
 // Stands in for Unity's Android Java bridge (AndroidJavaClass, AndroidJavaObject) that
 // RateManagerAndroid uses to open the Java rate-us plug-in. There is no Java VM here: each object
-// names the Java class or field it stands for, and each call logs the Java call it stands in for.
+// names the Java class or field it stands for, and each call logs the Java call it stands in for;
+// Dispose logs the release of the Java reference.
+using System;
 using System.Linq;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         /// <summary>What the object is on the Java side: a class name or a field read.</summary>
         readonly string javaName;
@@ -24,6 +26,11 @@ namespace UnityEngine
         public void CallStatic(string methodName, params object[] args)
         {
             Debug.Log("[Java stand-in] " + javaName + "." + methodName + "(" + Describe(args) + ")");
+        }
+
+        public void Dispose()
+        {
+            Debug.Log("[Java stand-in] release " + javaName);
         }
 
         public override string ToString()

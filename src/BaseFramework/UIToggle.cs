@@ -12,7 +12,7 @@ namespace BaseFramework
         // Use this for initialization
         void Start()
         {
-            GetComponent<Toggle>().onValueChanged.AddListener((bool a) => OnToggleButton());
+            GetComponent<Toggle>().onValueChanged.AddListener((bool isOn) => OnToggleButton());
         }
 
         void OnToggleButton()

@@ -14,14 +14,14 @@ public class LoadingPanel : MonoBehaviour {
     {
         yield return new WaitForSecondsRealtime(1f);
 		
-		Menu_PlayButton MPB=transform.Find("PlayButton").GetComponent<Menu_PlayButton>();
-		string Name=string.Empty;
-		if(MPB!=null){
-			Name=MPB.LoadingScene;
+		Menu_PlayButton playButton=transform.Find("PlayButton").GetComponent<Menu_PlayButton>();
+		string sceneName=string.Empty;
+		if(playButton!=null){
+			sceneName=playButton.LoadingScene;
 		}
 		
 		EventInfo eventInfo=new EventInfo();
-		eventInfo.eventString.Add("Name", Name);
+		eventInfo.eventString.Add("Name", sceneName);
 		EventManager.TriggerEvent("PlayGame",eventInfo);
 		
         yield return null;

@@ -12,17 +12,17 @@ public class LoadingSencePanel : MonoBehaviour
 	void Start()
 	{
 
-		float f=Screen.height/(float)Screen.width;
-		f = (float)System.Math.Round(f, 2);
-		Debug.Log("aspect为"+f);
+		float aspect=Screen.height/(float)Screen.width;
+		aspect = (float)System.Math.Round(aspect, 2);
+		Debug.Log("aspect为"+aspect);
 
-		if (f==1.6f)
+		if (aspect==1.6f)
 		{
 			//  16:10	Mobile			Apple iPad, iPad Mini, Asus Transformer Pad tablet
 			//标准1128.1：1567.3
 			transform.Find("Loading").GetComponent<RectTransform>().sizeDelta = new Vector2(1128.1f, 1567.3f);
 		}
-		else if (f==1.78f)
+		else if (aspect==1.78f)
 		{
 
 
@@ -31,29 +31,29 @@ public class LoadingSencePanel : MonoBehaviour
 			//标准1128.1：1567.3
 			transform .Find("Loading").GetComponent<RectTransform>().sizeDelta = new Vector2(1128.1f, 1567.3f);
 		}
-		else if (f==1.5f)
+		else if (aspect==1.5f)
 		{
 			//  3:2				Mobile			Blackberry, Nokia, Palm devices
 			//标准1128.1：1567.3
 			transform.Find("Loading").GetComponent<RectTransform>().sizeDelta = new Vector2(1128.1f, 1567.3f);
 		}
-		else if (f==1.33f)
+		else if (aspect==1.33f)
 		{
 			//	4:3				Standard definition, VGA, iPad 1 and 2, iPad Mini
 			transform.Find("Loading").GetComponent<RectTransform>().sizeDelta = new Vector2(814.7f, 1217.9f);
 		}
-		else if (f==1.67f)
+		else if (aspect==1.67f)
 		{
 			//  5:3				T3 Evo Android Tablet
 			//标准1128.1：1567.3
 			transform.Find("Loading").GetComponent<RectTransform>().sizeDelta = new Vector2(1128.1f, 1567.3f);
 		}
-		else if (f==1.25f)
+		else if (aspect==1.25f)
 		{
 			//  5:4				"Square" monitor
 			transform.Find("Loading").GetComponent<RectTransform>().sizeDelta = new Vector2(814.7f, 1217.9f);
 		}
-		else if (f>=2.17f)
+		else if (aspect>=2.17f)
 		{
 			//  19:9	 Mobile		iPhoneX 
 			//  20:9	 Mobile		Samsung s8 / s8 Plus

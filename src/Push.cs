@@ -36,7 +36,7 @@ public class Push : MonoBehaviour {
 	/// Only the fallback path in OnEnable sets this, and the Umeng tags use whatever value it
 	/// holds.
 	/// </summary>
-	private int ran;
+	private int gameIndex;
     #region IOS接口调用
 
 	[DllImport("__Internal")]
@@ -80,12 +80,12 @@ public class Push : MonoBehaviour {
         {
             // Random.Range with ints excludes the upper bound, so every index of gameInfo can come
             // up; the array must not be empty.
-            ran = UnityEngine.Random.Range(0, gameInfo.Length);
-            GameIcon.sprite = gameInfo[ran].GameIcon;
-            gameUrl = gameInfo[ran].GameUrl;
-            NameText.text = XLocalization.Get(gameInfo[ran].GameName);
-            DesText.text = XLocalization.Get(gameInfo[ran].GameDes);
-            UmengSDKManager.instance.EventCount("GamePush" + ran, "Show");
+            gameIndex = UnityEngine.Random.Range(0, gameInfo.Length);
+            GameIcon.sprite = gameInfo[gameIndex].GameIcon;
+            gameUrl = gameInfo[gameIndex].GameUrl;
+            NameText.text = XLocalization.Get(gameInfo[gameIndex].GameName);
+            DesText.text = XLocalization.Get(gameInfo[gameIndex].GameDes);
+            UmengSDKManager.instance.EventCount("GamePush" + gameIndex, "Show");
         }
 	}
 
@@ -148,6 +148,6 @@ public class Push : MonoBehaviour {
         {
             Application.OpenURL(gameUrl);
         }
-		UmengSDKManager.instance.EventCount("GamePush"+ran,"Click");
+		UmengSDKManager.instance.EventCount("GamePush"+gameIndex,"Click");
 	}
 }

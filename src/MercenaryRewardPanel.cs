@@ -7,7 +7,7 @@ public class MercenaryRewardPanel : MonoBehaviour
 {
     GameObject title;
     GameObject image;
-    GameObject name;
+    GameObject mercenaryName;
     GameObject description;
     GameObject coin;
     GameObject watchButton;
@@ -56,7 +56,7 @@ public class MercenaryRewardPanel : MonoBehaviour
 
     public void SetName(string value)
     {
-        name.GetComponent<Text>().text = value;
+        mercenaryName.GetComponent<Text>().text = value;
     }
 
     public void SetDescription(string value)
@@ -76,7 +76,7 @@ public class MercenaryRewardPanel : MonoBehaviour
 
         image = GetElement(typeof(HeroStrikeUI_MercenaryRewardPanel_Image));
 
-        name = GetElement(typeof(HeroStrikeUI_MercenaryRewardPanel_Name));
+        mercenaryName = GetElement(typeof(HeroStrikeUI_MercenaryRewardPanel_Name));
 
         description = GetElement(typeof(HeroStrikeUI_MercenaryRewardPanel_Description));
 

@@ -71,11 +71,11 @@ public class ShareSDKManager : MonoBehaviour, ISDKManager
 
     private void SharePlatformList()
     {
-        string title1 = string.Empty;
-        string title2 = string.Empty;
+        string text = string.Empty;
+        string title = string.Empty;
         string url = SDKData.APP_URL_ANDROID;
         ShareContent content = new ShareContent();
-        content.SetText(title1 + url);
+        content.SetText(text + url);
         string imagePath = Application.persistentDataPath + "/" + SDKData.SHARE_IMAGE_NAME;// you can pass an image path with content.
         if (!File.Exists(imagePath))
         {
@@ -92,7 +92,7 @@ public class ShareSDKManager : MonoBehaviour, ISDKManager
             File.WriteAllBytes(imagePath, texture.EncodeToPNG());
         }
         content.SetImagePath(imagePath);
-        content.SetTitle(title2);
+        content.SetTitle(title);
         content.SetTitleUrl(url);
         content.SetSite("Mob-ShareSDK");
         content.SetSiteUrl(url);
@@ -170,8 +170,8 @@ public class ShareSDKManager : MonoBehaviour, ISDKManager
 
     bool IsTodayAlreadyShare()
     {
-        var num = PlayerPrefs.GetInt(System.DateTime.Today.ToString() + postStr, 0);
-        if (num == 0)
+        var shareState = PlayerPrefs.GetInt(System.DateTime.Today.ToString() + shareKeySuffix, 0);
+        if (shareState == 0)
             return false;
         else
             return true;
@@ -182,8 +182,8 @@ public class ShareSDKManager : MonoBehaviour, ISDKManager
 
     private void SetTodayShareState()
     {
-        PlayerPrefs.SetInt(System.DateTime.Today.ToString() + postStr, 1);
+        PlayerPrefs.SetInt(System.DateTime.Today.ToString() + shareKeySuffix, 1);
     }
 
-    private string postStr = "_ZombieShare";
+    private string shareKeySuffix = "_ZombieShare";
 }

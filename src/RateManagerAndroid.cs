@@ -72,11 +72,11 @@ public class RateManagerAndroid : MonoBehaviour, IRateManager
         // Only one callback is held, so a second Rate call replaces the first.
         onRateEvent = callback;
 
-        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
-        using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
-        using (AndroidJavaObject jojo = new AndroidJavaObject("com.zalvinia.rateus.JavaRateus"))
+        using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+        using (AndroidJavaObject rateUs = new AndroidJavaObject("com.zalvinia.rateus.JavaRateus"))
         {
-            jojo.CallStatic("app_launched", jo);
+            rateUs.CallStatic("app_launched", activity);
         }
     }
 

@@ -116,8 +116,7 @@ public class SDKController : _Singleton<SDKController>
         _share = shareSDKObj.AddComponent<ShareSDKManager>();
         // The ShareSDK plugin component sits on the same object and is handed to ShareSDKManager
         // through ssdk before Initial calls its Initial.
-        cn.sharesdk.unity3d.ShareSDK ss = shareSDKObj.AddComponent<cn.sharesdk.unity3d.ShareSDK>();
-        _share.ssdk = ss;
+        _share.ssdk = shareSDKObj.AddComponent<cn.sharesdk.unity3d.ShareSDK>();
 
         GameObject umengSDKObj = new GameObject("UmengSDKManager");
         _umeng = umengSDKObj.AddComponent<UmengSDKManager>();
@@ -182,20 +181,15 @@ public class SDKController : _Singleton<SDKController>
 
         //视频
         videoChance = new Dictionary<VideoAdsType, int>();
-        int unityAdsVideo = _Singleton<DGParamManager>.Instance.GetParam_Int(DGParamsType.Video_UnityAds, -1);
-        videoChance.Add(VideoAdsType.UnityAds, unityAdsVideo);
-        int vungleVideo = _Singleton<DGParamManager>.Instance.GetParam_Int(DGParamsType.Video_Vungle, -1);
-        videoChance.Add(VideoAdsType.Vungle, vungleVideo);
+        videoChance.Add(VideoAdsType.UnityAds, _Singleton<DGParamManager>.Instance.GetParam_Int(DGParamsType.Video_UnityAds, -1));
+        videoChance.Add(VideoAdsType.Vungle, _Singleton<DGParamManager>.Instance.GetParam_Int(DGParamsType.Video_Vungle, -1));
 
         //插屏
         interstitialChance = new Dictionary<InterstialAdsType, int>();
 
-        int unityAds = _Singleton<DGParamManager>.Instance.GetParam_Int(DGParamsType.Inter_UnityAds, -1);
-        interstitialChance.Add(InterstialAdsType.UnityAds, unityAds);
-        int admob = _Singleton<DGParamManager>.Instance.GetParam_Int(DGParamsType.Inter_Admob, -1);
-        interstitialChance.Add(InterstialAdsType.Admob, admob);
-        int vungle = _Singleton<DGParamManager>.Instance.GetParam_Int(DGParamsType.Inter_Vungle, -1);
-        interstitialChance.Add(InterstialAdsType.Vungle, vungle);
+        interstitialChance.Add(InterstialAdsType.UnityAds, _Singleton<DGParamManager>.Instance.GetParam_Int(DGParamsType.Inter_UnityAds, -1));
+        interstitialChance.Add(InterstialAdsType.Admob, _Singleton<DGParamManager>.Instance.GetParam_Int(DGParamsType.Inter_Admob, -1));
+        interstitialChance.Add(InterstialAdsType.Vungle, _Singleton<DGParamManager>.Instance.GetParam_Int(DGParamsType.Inter_Vungle, -1));
 
 
 

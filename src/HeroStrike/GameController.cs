@@ -232,8 +232,8 @@ namespace HeroStrike
             float finalValue;
             bool isJackpot;
 
-            int jackpotRate = UnityEngine.Random.Range(0, 100);
-            if (jackpotRate < MyPlayerManager.GetInstance().jackpotRate)
+            int roll = UnityEngine.Random.Range(0, 100);
+            if (roll < MyPlayerManager.GetInstance().jackpotRate)
             {
                 finalValue = MyPlayerManager.GetInstance().GetMaxLuckyBox();
                 isJackpot = true;
@@ -417,9 +417,9 @@ namespace HeroStrike
 
                 if (isRare)
                 {
-                    int randomRate = UnityEngine.Random.Range(0, 10);
+                    int roll = UnityEngine.Random.Range(0, 10);
                     //30% to get free monster
-                    if (randomRate < 3)
+                    if (roll < 3)
                     {
                         EventInfo data = new EventInfo();
                         data.eventInteger.Add("id", id);
@@ -556,7 +556,7 @@ namespace HeroStrike
             int level = MyPlayerManager.GetInstance().currentLevel;
             int stage = MyPlayerManager.GetInstance().currentStage;
 
-            List<NormalMonsterInfo> listMonsterNames = MyPlayerManager.GetInstance().currentStageMonsters.normalMonsterIds;
+            List<NormalMonsterInfo> normalMonsters = MyPlayerManager.GetInstance().currentStageMonsters.normalMonsterIds;
             string bossName = MyPlayerManager.GetInstance().currentStageMonsters.bossName;
             GameObject newMonster = GameObjectUtil.Instantiate(monsterPrefab, new Vector3(0, 5.25f), null);
             if (level != 10)
@@ -571,8 +571,8 @@ namespace HeroStrike
                     newMonster.GetComponent<Monster>().blood *= 1.03f;
                 }
 
-                int rareMonster = UnityEngine.Random.Range(0, 100);
-                if (rareMonster < MyPlayerManager.GetInstance().rareMonsterRate)
+                int roll = UnityEngine.Random.Range(0, 100);
+                if (roll < MyPlayerManager.GetInstance().rareMonsterRate)
                 {
                     //random rare monster from list
                     RareMonsterDetails chosenMonster = GameData.GetInstance().monsterInformation.listRareMonsters[
@@ -585,8 +585,8 @@ namespace HeroStrike
                 else
                 {
                     //random normal monster from list
-                    int randomID = UnityEngine.Random.Range(0, listMonsterNames.Count);
-                    NormalMonsterInfo randomMonster = listMonsterNames[randomID];
+                    int randomID = UnityEngine.Random.Range(0, normalMonsters.Count);
+                    NormalMonsterInfo randomMonster = normalMonsters[randomID];
                     newMonster.GetComponent<Animator>().runtimeAnimatorController = GameData.GetInstance().monsterInformation.GetMonsterAnimator(randomMonster.name, randomMonster.level);
                     newMonster.GetComponent<Monster>().name = XLocalization.Get(randomMonster.name);
                     newMonster.GetComponent<Monster>().isRare = false;
@@ -612,8 +612,8 @@ namespace HeroStrike
             //This is for spawning fairy
             if (currentFairy == null)
             {
-                int fairyRate = UnityEngine.Random.Range(0, 100);
-                if (fairyRate < MyPlayerManager.GetInstance().fairyAppearanceRate)
+                int roll = UnityEngine.Random.Range(0, 100);
+                if (roll < MyPlayerManager.GetInstance().fairyAppearanceRate)
                 {
                     currentFairy = GameObjectUtil.Instantiate(fairyPrefab, new Vector3(-10, 0), null);
                 }
@@ -631,11 +631,11 @@ namespace HeroStrike
 
         private void FairyKilled(EventInfo info)
         {
-            int random = UnityEngine.Random.Range(0, 2);
+            int roll = UnityEngine.Random.Range(0, 2);
             EventInfo data = new EventInfo();
 
             //Diamond or coin
-            if (random == 0)
+            if (roll == 0)
             {
                 data.eventBool.Add("isDiamond", true);
                 data.eventFloat.Add("numberOfGift", 5);

@@ -95,12 +95,12 @@ namespace HeroStrike
 			//generate new skill effect
 			if (skillPrefabs[id] != null)
 			{
-				GameObject skillPrefab = GameObjectUtil.Instantiate(skillPrefabs[id], Vector3.zero, null);
+				GameObject skillEffect = GameObjectUtil.Instantiate(skillPrefabs[id], Vector3.zero, null);
 				//set the parent of new skill effect
-				skillPrefab.transform.SetParent(allSkillEffects.transform, false);
-				skillPrefab.transform.position = this.transform.position;
+				skillEffect.transform.SetParent(allSkillEffects.transform, false);
+				skillEffect.transform.position = this.transform.position;
 				//pass the id of skill to skill effect
-				skillPrefab.GetComponent<SkillEffect>().id = id;
+				skillEffect.GetComponent<SkillEffect>().id = id;
 			}
 		}
 

@@ -44,13 +44,13 @@ namespace HeroStrike
 			}
 
 			//CalculateCurrentDamage and xDamageSkill
-			float y = BaseFramework.Singleton<MyPlayerManager>.GetInstance().CalculateCurrentDamage();
-			damage = Random.Range(0.9f * y, 1.1f * y);
+			float currentDamage = BaseFramework.Singleton<MyPlayerManager>.GetInstance().CalculateCurrentDamage();
+			damage = Random.Range(0.9f * currentDamage, 1.1f * currentDamage);
 			damage *= xDamageSkill;
 
 			//Calculate critical chance
-			int val = Random.Range(0, 100);
-			if (val < BaseFramework.Singleton<MyPlayerManager>.GetInstance().criticalRate + addedCriticalChance)
+			int roll = Random.Range(0, 100);
+			if (roll < BaseFramework.Singleton<MyPlayerManager>.GetInstance().criticalRate + addedCriticalChance)
 			{
 				isCritical = true;
 				float xCritical = Random.Range(3.5f, 6.0f);

@@ -310,15 +310,15 @@ namespace HeroStrike
             float baseBlood = GameData.GetInstance().stageInformation.baseNormalBlood;
 			float baseChanges = 1.5f;
 			float targetMonsterBlood = baseBlood;
-			float tmpchanges = baseChanges;
+			float factor = baseChanges;
 			for (int i = 1; i < currentStage; i++)
 			{
-				targetMonsterBlood = targetMonsterBlood * tmpchanges;
-				tmpchanges = tmpchanges - 0.02f;
+				targetMonsterBlood = targetMonsterBlood * factor;
+				factor = factor - 0.02f;
 
-				if(tmpchanges < 1.06f)
+				if(factor < 1.06f)
 				{
-					tmpchanges = 1.06f;   
+					factor = 1.06f;   
 				}
 			}
 			
@@ -379,35 +379,35 @@ namespace HeroStrike
 		//获取幸运盒子里的最小数目
 		public float GetMinLuckyBox()
 		{
-			float requireCoin;
+			float coins;
 			// Below stage 10 the minimum grows by 500 per stage from 5000 (stage 5: 5000 + 4 × 500
 			// = 7000). From stage 10 on it is stage × 1000 (stage 12: 12000). The two formulas
 			// meet smoothly, since stage 9 gives 9000.
 			if( BaseFramework.Singleton<MyPlayerManager>.GetInstance().currentStage >= 10 )
 			{
-				requireCoin =  currentStage * 1000;
+				coins =  currentStage * 1000;
 			}
 			else
 			{
-				requireCoin =  5000 + (currentStage-1) * 500;
+				coins =  5000 + (currentStage-1) * 500;
 			}
-			return requireCoin;
+			return coins;
 		}
 		//获取幸运盒子里的最大数目
 		public float GetMaxLuckyBox()
 		{
-			float requireCoin;
+			float coins;
 			// Same shape at ten times the scale: stage 5 gives 50000 + 4 × 5000 = 70000, and stage
 			// 12 gives 120000.
 			if( BaseFramework.Singleton<MyPlayerManager>.GetInstance().currentStage >= 10 )
 			{
-				requireCoin =  BaseFramework.Singleton<MyPlayerManager>.GetInstance().currentStage * 10000;
+				coins =  BaseFramework.Singleton<MyPlayerManager>.GetInstance().currentStage * 10000;
 			}
 			else
 			{
-				requireCoin = 50000 + (BaseFramework.Singleton<MyPlayerManager>.GetInstance().currentStage-1) * 5000;
+				coins = 50000 + (BaseFramework.Singleton<MyPlayerManager>.GetInstance().currentStage-1) * 5000;
 			}
-			return requireCoin;
+			return coins;
 		}
 
 		/// <summary>
@@ -938,10 +938,10 @@ namespace HeroStrike
 			// Levels are read from PlayerPrefs rather than skillLevels; they agree because
 			// UpgradeSkillLevel saves on every change. Each skill's next cost is (level + 1) ×
 			// baseCost, so level 2 with base 100 costs 300.
-			int[] tempskillLevels = PlayerPrefsX.GetIntArray("skillLevels",0,6);
+			int[] savedSkillLevels = PlayerPrefsX.GetIntArray("skillLevels",0,6);
 			for(int i = 0; i < skillDetailsList.Count; i++)
 			{
-				float currentCost = (tempskillLevels[i] + 1) * skillDetailsList[i].baseCost;
+				float currentCost = (savedSkillLevels[i] + 1) * skillDetailsList[i].baseCost;
                 if (coinFloat >= currentCost) {
 					return true;
 				}
@@ -1045,9 +1045,9 @@ namespace HeroStrike
 			{
 				// Only items sold for diamonds count, and one affordable item is enough to show
 				// the hint.
-				BuyType tempShopItem = shopItemList[i].buyType;
+				BuyType buyType = shopItemList[i].buyType;
 				//钻石购买模式
-				if (tempShopItem == BuyType.Diamond)
+				if (buyType == BuyType.Diamond)
 				{
 					float currentCost = shopItemList[i].cost;
 					if (diamond >= currentCost)

@@ -68,22 +68,22 @@ public class Ship : MonoBehaviour
         if (item.type == MercenaryItemType.HERO) 
         {
             // Generate Character
-            GameObject obj = GameObjectUtil.Instantiate(mercenaryPrefab, Vector3.zero);
-            obj.transform.SetParent(allCharacters.transform, false);
+            GameObject mercenary = GameObjectUtil.Instantiate(mercenaryPrefab, Vector3.zero);
+            mercenary.transform.SetParent(allCharacters.transform, false);
             List<Vector3> posOnShip = GetPosOnShip();
-            obj.transform.localPosition = posOnShip[currentNumberCharactersOnShip];
+            mercenary.transform.localPosition = posOnShip[currentNumberCharactersOnShip];
 
-            if (obj.transform.localPosition.x > 0)
-                obj.transform.localScale = new Vector3(-obj.transform.localScale.x, obj.transform.localScale.y, 0);
+            if (mercenary.transform.localPosition.x > 0)
+                mercenary.transform.localScale = new Vector3(-mercenary.transform.localScale.x, mercenary.transform.localScale.y, 0);
 
-            obj.GetComponent<Mercenary>().id = id;
-            obj.GetComponent<Mercenary>().level = level;
-            obj.GetComponent<Mercenary>().SetAttackSpeed(item.secondsPerAttack);
-            obj.GetComponent<Mercenary>().SetAnimatorController(item.animatorController);
+            mercenary.GetComponent<Mercenary>().id = id;
+            mercenary.GetComponent<Mercenary>().level = level;
+            mercenary.GetComponent<Mercenary>().SetAttackSpeed(item.secondsPerAttack);
+            mercenary.GetComponent<Mercenary>().SetAnimatorController(item.animatorController);
 
             currentNumberCharactersOnShip ++;
 
-            return obj;
+            return mercenary;
         }
         else 
         {
@@ -94,13 +94,13 @@ public class Ship : MonoBehaviour
 
             // Update all character posOnShip to the latest
             int i = 0;
-            foreach (Transform allChild in allCharacters.transform) {
-                allChild.localPosition = posOnShip[i];
+            foreach (Transform character in allCharacters.transform) {
+                character.localPosition = posOnShip[i];
 
-                if (allChild.localPosition.x > 0)
-                    allChild.localScale = new Vector3(-Mathf.Abs(allChild.localScale.x), allChild.localScale.y, 0);
+                if (character.localPosition.x > 0)
+                    character.localScale = new Vector3(-Mathf.Abs(character.localScale.x), character.localScale.y, 0);
                 else 
-                    allChild.localScale = new Vector3(Mathf.Abs(allChild.localScale.x), allChild.localScale.y, 0);
+                    character.localScale = new Vector3(Mathf.Abs(character.localScale.x), character.localScale.y, 0);
                     
                 i ++;
             }
@@ -111,24 +111,24 @@ public class Ship : MonoBehaviour
 
     List<Vector3> GetPosOnShip() 
     {
-        List<Vector3> returnVal = null;
+        List<Vector3> positions = null;
         if (size == ShipSize.SMALL) {
-            returnVal = characterPosOnSmallShip;
+            positions = characterPosOnSmallShip;
         }
         else if (size == ShipSize.MEDIUM)
         {
-            returnVal = characterPosOnMediumShip;
+            positions = characterPosOnMediumShip;
         }
         else if (size == ShipSize.BIG) 
         {
-            returnVal = characterPosOnBigShip;
+            positions = characterPosOnBigShip;
         }
         else if (size == ShipSize.HUGE)
         {
-            returnVal = characterPosOnHugeShip;
+            positions = characterPosOnHugeShip;
         }
 
-        return returnVal;
+        return positions;
     }
 
     void SetSpriteOfShip() 

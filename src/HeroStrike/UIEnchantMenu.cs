@@ -40,23 +40,23 @@ namespace HeroStrike
 
                 for (int i = 0; i < bulletInfo.allBulletData.bulletData.Count; i++)
                 {
-                    BulletDetails t = bulletInfo.allBulletData.bulletData[i];
-                    GameObject g = GameObjectUtil.Instantiate(menuItemPrefab, Vector3.zero, null);
-                    g.GetComponent<EnchantMenuItem>().id = i;
-                    g.transform.SetParent(allItems.transform, false);
-                    g.transform.localPosition = basePosition + i * deltaPosition;
+                    BulletDetails bulletDetails = bulletInfo.allBulletData.bulletData[i];
+                    GameObject newMenuItem = GameObjectUtil.Instantiate(menuItemPrefab, Vector3.zero, null);
+                    newMenuItem.GetComponent<EnchantMenuItem>().id = i;
+                    newMenuItem.transform.SetParent(allItems.transform, false);
+                    newMenuItem.transform.localPosition = basePosition + i * deltaPosition;
 
                     try
                     {
-                        g.GetComponent<EnchantMenuItem>().SetImage(bulletInfo.allBulletData.bulletSprites[i]);
+                        newMenuItem.GetComponent<EnchantMenuItem>().SetImage(bulletInfo.allBulletData.bulletSprites[i]);
                     }
                     catch (System.Exception e)
                     {
                         Debug.LogError("索引超出范围，i的值为" + i);
                     }
 
-                    g.GetComponent<EnchantMenuItem>().SetCost(t.cost);
-                    UpdateItemState(g, i);
+                    newMenuItem.GetComponent<EnchantMenuItem>().SetCost(bulletDetails.cost);
+                    UpdateItemState(newMenuItem, i);
                 }
             }
         }
@@ -83,12 +83,12 @@ namespace HeroStrike
                 menuItem.DisableBackground();
                 menuItem.VisibleMaxButton();
 
-                string[] a = bulletData.name.Split(' ');
-                if (a.Length == 3)
+                string[] nameParts = bulletData.name.Split(' ');
+                if (nameParts.Length == 3)
                 {
-                    menuItem.SetNameText("<color=#FFCE00FF>Lv.10</color> " + XLocalization.Get(a[0]) + XLocalization.Get(a[1]) + " " + a[2]);
+                    menuItem.SetNameText("<color=#FFCE00FF>Lv.10</color> " + XLocalization.Get(nameParts[0]) + XLocalization.Get(nameParts[1]) + " " + nameParts[2]);
                 }
-                else if (a.Length == 4)
+                else if (nameParts.Length == 4)
                 {
                     menuItem.SetNameText("<color=#FFCE00FF>Lv.10</color> " + XLocalization.Get(bulletData.name));
                 }
@@ -116,13 +116,13 @@ namespace HeroStrike
 
                 if (MyPlayerManager.GetInstance().currentBulletLevel != 0)
                 {
-                    string[] a = bulletData.name.Split(' ');
-                    if (a.Length == 3)
+                    string[] nameParts = bulletData.name.Split(' ');
+                    if (nameParts.Length == 3)
                     {
                         menuItem.SetNameText("<color=#FFCE00FF>Lv." + (MyPlayerManager.GetInstance().currentBulletLevel + 1).ToString()
-                        + "</color> " + XLocalization.Get(a[0]) + XLocalization.Get(a[1]) + " " + a[2]);
+                        + "</color> " + XLocalization.Get(nameParts[0]) + XLocalization.Get(nameParts[1]) + " " + nameParts[2]);
                     }
-                    else if (a.Length == 4)
+                    else if (nameParts.Length == 4)
                     {
                         menuItem.SetNameText("<color=#FFCE00FF>Lv." + (MyPlayerManager.GetInstance().currentBulletLevel + 1).ToString()
                         + "</color> " + XLocalization.Get(bulletData.name));
@@ -130,12 +130,12 @@ namespace HeroStrike
                 }
                 else
                 {
-                    string[] a = bulletData.name.Split(' ');
-                    if (a.Length == 3)
+                    string[] nameParts = bulletData.name.Split(' ');
+                    if (nameParts.Length == 3)
                     {
-                        menuItem.SetNameText("<color=white>Lv.1</color> " + XLocalization.Get(a[0]) + XLocalization.Get(a[1]) + " " + a[2]);
+                        menuItem.SetNameText("<color=white>Lv.1</color> " + XLocalization.Get(nameParts[0]) + XLocalization.Get(nameParts[1]) + " " + nameParts[2]);
                     }
-                    else if (a.Length == 4)
+                    else if (nameParts.Length == 4)
                     {
                         menuItem.SetNameText("<color=white>Lv.1</color> " + XLocalization.Get(bulletData.name));
                     }
@@ -161,12 +161,12 @@ namespace HeroStrike
 
                 menuItem.SetDmgText(bulletData.baseDamage);
 
-                string[] a = bulletData.name.Split(' ');
-                if (a.Length == 3)
+                string[] nameParts = bulletData.name.Split(' ');
+                if (nameParts.Length == 3)
                 {
-                    menuItem.SetNameText("<color=white>Lv.1</color> " + XLocalization.Get(a[0]) + XLocalization.Get(a[1]) + " " + a[2]);
+                    menuItem.SetNameText("<color=white>Lv.1</color> " + XLocalization.Get(nameParts[0]) + XLocalization.Get(nameParts[1]) + " " + nameParts[2]);
                 }
-                else if (a.Length == 4)
+                else if (nameParts.Length == 4)
                 {
                     menuItem.SetNameText("<color=white>Lv.1</color> " + XLocalization.Get(bulletData.name));
                 }

@@ -502,16 +502,16 @@ namespace HeroStrike
             bigBossRewardPanel.GetComponent<BigBossRewardPanel>().SetGold(gold);
             bigBossRewardPanel.GetComponent<BigBossRewardPanel>().CheckRank();
             
-            string lastShow = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString("D2") + DateTime.Now.Day.ToString("D2");
+            string today = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString("D2") + DateTime.Now.Day.ToString("D2");
             
-            if (PlayerPrefs.GetString("LastShowRateTime", "null") != lastShow)
+            if (PlayerPrefs.GetString("LastShowRateTime", "null") != today)
             {
                 PlayerPrefs.SetInt("TodayRateTime", 3);
             }
 
-            int lessTimes = PlayerPrefs.GetInt("TodayRateTime", 0);
+            int timesLeft = PlayerPrefs.GetInt("TodayRateTime", 0);
 
-            if (lessTimes > 0)
+            if (timesLeft > 0)
             {
                 if (isCanRate())
                 {
@@ -523,10 +523,10 @@ namespace HeroStrike
 
                     rateWithTip(controlMessages, btnYes, btnNO);
                 
-                    lessTimes--;
-                    PlayerPrefs.SetInt("TodayRateTime", lessTimes);
+                    timesLeft--;
+                    PlayerPrefs.SetInt("TodayRateTime", timesLeft);
                     
-                    PlayerPrefs.SetString("LastShowRateTime", lastShow);
+                    PlayerPrefs.SetString("LastShowRateTime", today);
                 }
                 else
                 {

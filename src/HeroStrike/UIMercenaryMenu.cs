@@ -91,8 +91,8 @@ namespace HeroStrike
                         mercenaryMenuItem.DisableBuyButton();
                     }
                     
-                    float damage, buffDamage, debuffDamage;
-                    mercenaryItem.CalculateAllIndexes(Singleton<MyPlayerManager>.GetInstance().mercenaryLevels[id] + 1, out damage, out buffDamage, out debuffDamage);
+                    float damage, secondsPerAttack, bulletSpeed;
+                    mercenaryItem.CalculateAllIndexes(Singleton<MyPlayerManager>.GetInstance().mercenaryLevels[id] + 1, out damage, out secondsPerAttack, out bulletSpeed);
                     mercenaryMenuItem.SetDmgText(damage);
                 }
                 else

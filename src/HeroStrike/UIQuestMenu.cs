@@ -83,20 +83,20 @@ namespace HeroStrike
             if (currentPhase < questItem.levelChallenges.Count)
             {
                 float maxValue = questItem.levelChallenges[currentPhase];
-                float answerRate = 0;
+                float progress = 0;
                 switch (id)
                 {
                     case 0:
                         int timePlayed = (int)(Singleton<MyPlayerManager>.GetInstance().timePlayInDay / 60f);
                         questMenuItem.SetStatusText(timePlayed.ToString() + "/" + MathUtil.ReadLongNumber(maxValue));
-                        answerRate = timePlayed / maxValue;
-                        questMenuItem.statusBar.GetComponent<StatusBar>().SetValue(answerRate);
+                        progress = timePlayed / maxValue;
+                        questMenuItem.statusBar.GetComponent<StatusBar>().SetValue(progress);
                         break;
                     case 1:
                         float monsterKilled = Singleton<MyPlayerManager>.GetInstance().monsterKills;
-                        answerRate = monsterKilled / maxValue;
-                        questMenuItem.statusBar.GetComponent<StatusBar>().SetValue(answerRate);
-                        if (answerRate < 1)
+                        progress = monsterKilled / maxValue;
+                        questMenuItem.statusBar.GetComponent<StatusBar>().SetValue(progress);
+                        if (progress < 1)
                         {
                             questMenuItem.SetStatusText(monsterKilled.ToString("N0") + "/" + MathUtil.ReadLongNumber(maxValue));
                         }
@@ -107,9 +107,9 @@ namespace HeroStrike
                         break;
                     case 2:
                         float stagesCleared = Singleton<MyPlayerManager>.GetInstance().clearedStages;
-                        answerRate = stagesCleared / maxValue;
-                        questMenuItem.statusBar.GetComponent<StatusBar>().SetValue(answerRate);
-                        if (answerRate < 1)
+                        progress = stagesCleared / maxValue;
+                        questMenuItem.statusBar.GetComponent<StatusBar>().SetValue(progress);
+                        if (progress < 1)
                         {
                             questMenuItem.SetStatusText(stagesCleared.ToString("N0") + "/" + MathUtil.ReadLongNumber(maxValue));
                         }
@@ -120,9 +120,9 @@ namespace HeroStrike
                         break;
                     case 3:
                         float goldEarned = Singleton<MyPlayerManager>.GetInstance().earnGold;
-                        answerRate = goldEarned / maxValue;
-                        questMenuItem.statusBar.GetComponent<StatusBar>().SetValue(answerRate);
-                        if (answerRate < 1)
+                        progress = goldEarned / maxValue;
+                        questMenuItem.statusBar.GetComponent<StatusBar>().SetValue(progress);
+                        if (progress < 1)
                         {
                             questMenuItem.SetStatusText(goldEarned.ToString("N0") + "/" + MathUtil.ReadLongNumber(maxValue));
                         }
@@ -133,9 +133,9 @@ namespace HeroStrike
                         break;
                     case 4:
                         float bossKilled = Singleton<MyPlayerManager>.GetInstance().bossKills;
-                        answerRate = bossKilled / maxValue;
-                        questMenuItem.statusBar.GetComponent<StatusBar>().SetValue(answerRate);
-                        if (answerRate < 1)
+                        progress = bossKilled / maxValue;
+                        questMenuItem.statusBar.GetComponent<StatusBar>().SetValue(progress);
+                        if (progress < 1)
                         {
                             questMenuItem.SetStatusText(bossKilled.ToString("N0") + "/" + MathUtil.ReadLongNumber(maxValue));
                         }
@@ -146,9 +146,9 @@ namespace HeroStrike
                         break;
                     case 5:
                         float energyWaveUsed = Singleton<MyPlayerManager>.GetInstance().useEnergyWaves;
-                        answerRate = energyWaveUsed / maxValue;
-                        questMenuItem.statusBar.GetComponent<StatusBar>().SetValue(answerRate);
-                        if (answerRate < 1)
+                        progress = energyWaveUsed / maxValue;
+                        questMenuItem.statusBar.GetComponent<StatusBar>().SetValue(progress);
+                        if (progress < 1)
                         {
                             questMenuItem.SetStatusText(energyWaveUsed.ToString("N0") + "/" + MathUtil.ReadLongNumber(maxValue));
                         }
@@ -159,9 +159,9 @@ namespace HeroStrike
                         break;
                     case 6:
                         float totalCritHit = Singleton<MyPlayerManager>.GetInstance().numCriticalHits;
-                        answerRate = totalCritHit / maxValue;
-                        questMenuItem.statusBar.GetComponent<StatusBar>().SetValue(answerRate);
-                        if (answerRate < 1)
+                        progress = totalCritHit / maxValue;
+                        questMenuItem.statusBar.GetComponent<StatusBar>().SetValue(progress);
+                        if (progress < 1)
                         {
                             questMenuItem.SetStatusText(totalCritHit.ToString("N0") + "/" + MathUtil.ReadLongNumber(maxValue));
                         }
@@ -172,9 +172,9 @@ namespace HeroStrike
                         break;
                     case 7:
                         float fairyEarned = Singleton<MyPlayerManager>.GetInstance().numEarnFairy;
-                        answerRate = fairyEarned / maxValue;
-                        questMenuItem.statusBar.GetComponent<StatusBar>().SetValue(answerRate);
-                        if (answerRate < 1)
+                        progress = fairyEarned / maxValue;
+                        questMenuItem.statusBar.GetComponent<StatusBar>().SetValue(progress);
+                        if (progress < 1)
                         {
                             questMenuItem.SetStatusText(fairyEarned.ToString("N0") + "/" + MathUtil.ReadLongNumber(maxValue));
                         }
@@ -185,9 +185,9 @@ namespace HeroStrike
                         break;
                     case 8:
                         float totalLevel = Singleton<MyPlayerManager>.GetInstance().totalMercenaryLevels;
-                        answerRate = totalLevel / maxValue;
-                        questMenuItem.statusBar.GetComponent<StatusBar>().SetValue(answerRate);
-                        if (answerRate < 1)
+                        progress = totalLevel / maxValue;
+                        questMenuItem.statusBar.GetComponent<StatusBar>().SetValue(progress);
+                        if (progress < 1)
                         {
                             questMenuItem.SetStatusText(totalLevel.ToString("N0") + "/" + MathUtil.ReadLongNumber(maxValue));
                         }
@@ -199,14 +199,14 @@ namespace HeroStrike
                     case 9:
                         float currentBullet = Singleton<MyPlayerManager>.GetInstance().currentBulletId;
                         questMenuItem.SetStatusText(currentBullet.ToString() + "/" + MathUtil.ReadLongNumber(maxValue));
-                        answerRate = currentBullet / maxValue;
-                        questMenuItem.statusBar.GetComponent<StatusBar>().SetValue(answerRate); 
+                        progress = currentBullet / maxValue;
+                        questMenuItem.statusBar.GetComponent<StatusBar>().SetValue(progress); 
                         break;
                     default:
                         break;
 
                 }
-                if (answerRate < 1)
+                if (progress < 1)
                 {
                     questMenuItem.DisableBuyButton();
                     questMenuItem.SetStateText(XLocalization.Get("Doing"));

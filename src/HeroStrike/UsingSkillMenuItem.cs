@@ -137,10 +137,10 @@ namespace HeroStrike
             }
             else
             {
-                int ret = DateTime.Compare(DateTime.Now, skillDeadline);
+                int comparison = DateTime.Compare(DateTime.Now, skillDeadline);
                 // A result of 0 or less means now is at or before the deadline, so the skill is
                 // still cooling down.
-                if(0 >= ret)
+                if(0 >= comparison)
                 {
                     this.buttonComponent.enabled = false;
                     this.border.GetComponent<Image>().sprite = this.disableBorder;
@@ -200,14 +200,14 @@ namespace HeroStrike
         void StartUsingSkill(EventInfo info)
         {
             float duration;
-            int checkid;
+            int skillId;
 
             // A missing key leaves the out value at 0, so a missing id compares as 0 and a missing
             // duration as 0.
-            info.eventInteger.TryGetValue("id", out checkid);
+            info.eventInteger.TryGetValue("id", out skillId);
             info.eventFloat.TryGetValue("duration", out duration);
 
-            if (checkid == id)
+            if (skillId == id)
             {
                 currentDuration = duration;
                 isUsing = true;

@@ -23,10 +23,10 @@ public class CommonMenuItem : MonoBehaviour {
 	public float itemCost;
 	[NonSerialized]
 	public GameObject itemBackground, image, nameText, dmgText, buyButton, maxButton, costText, deltaText;
-	bool NameAddTime;
-	bool dmgAddTime;
-	bool costAddTime;
-	bool DeltaAddTime;
+	bool nameFontEnlarged;
+	bool dmgFontEnlarged;
+	bool costFontEnlarged;
+	bool deltaFontEnlarged;
 
 	// Use this for initialization
 	protected void Awake () {
@@ -48,9 +48,9 @@ public class CommonMenuItem : MonoBehaviour {
 	public void SetNameText(string name) {
 		if (XLocalization.language == "Chinese") {
 			nameText.GetComponent<Text>().font = Resources.Load("Fonts/方正像素12") as Font;
-			if (!NameAddTime) {
+			if (!nameFontEnlarged) {
 				nameText.GetComponent<Text>().fontSize += 10;
-				NameAddTime = true;
+				nameFontEnlarged = true;
 			}
 		}
 
@@ -60,9 +60,9 @@ public class CommonMenuItem : MonoBehaviour {
 	public void SetDmgText(float dmg) {
 		if (XLocalization.language == "Chinese") {
 			dmgText.GetComponent<Text>().font = Resources.Load("Fonts/方正像素12") as Font;
-			if (!dmgAddTime) {
+			if (!dmgFontEnlarged) {
 				dmgText.GetComponent<Text>().fontSize += 10;
-				dmgAddTime = true;
+				dmgFontEnlarged = true;
 			}
 		}
 		dmgText.GetComponent<Text>().text = "DMG: " + MathUtil.ReadLongNumber(dmg);
@@ -71,8 +71,8 @@ public class CommonMenuItem : MonoBehaviour {
 	public void SetDmgText(string text) {
 		if (XLocalization.language == "Chinese") {
 			dmgText.GetComponent<Text>().font = Resources.Load("Fonts/方正像素12") as Font;
-			if (!dmgAddTime) {
-				dmgAddTime = true;
+			if (!dmgFontEnlarged) {
+				dmgFontEnlarged = true;
 				dmgText.GetComponent<Text>().fontSize += 10;
 			}
 		}
@@ -83,8 +83,8 @@ public class CommonMenuItem : MonoBehaviour {
 	public void SetCost(float cost) {
 		if (XLocalization.language == "Chinese") {
 			costText.GetComponent<Text>().font = Resources.Load("Fonts/方正像素12") as Font;
-			if (!costAddTime) {
-				costAddTime = true;
+			if (!costFontEnlarged) {
+				costFontEnlarged = true;
 				costText.GetComponent<Text>().fontSize += 10;
 			}
 		}
@@ -96,8 +96,8 @@ public class CommonMenuItem : MonoBehaviour {
 		itemCost = cost;
 		if (XLocalization.language == "Chinese") {
 			costText.GetComponent<Text>().font = Resources.Load("Fonts/方正像素12") as Font;
-			if (!costAddTime) {
-				costAddTime = true;
+			if (!costFontEnlarged) {
+				costFontEnlarged = true;
 				costText.GetComponent<Text>().fontSize += 10;
 			}
 		}
@@ -108,8 +108,8 @@ public class CommonMenuItem : MonoBehaviour {
 	public void SetDeltaText(float delta) {
 		if (XLocalization.language == "Chinese") {
 			deltaText.GetComponent<Text>().font = Resources.Load("Fonts/方正像素12") as Font;
-			if (!DeltaAddTime) {
-				DeltaAddTime = true;
+			if (!deltaFontEnlarged) {
+				deltaFontEnlarged = true;
 				deltaText.GetComponent<Text>().fontSize += 10;
 			}
 		}
@@ -119,8 +119,8 @@ public class CommonMenuItem : MonoBehaviour {
 	public void SetDeltaText(string text) {
 		if (XLocalization.language == "Chinese") {
 			deltaText.GetComponent<Text>().font = Resources.Load("Fonts/方正像素12") as Font;
-			if (!DeltaAddTime) {
-				DeltaAddTime = true;
+			if (!deltaFontEnlarged) {
+				deltaFontEnlarged = true;
 				deltaText.GetComponent<Text>().fontSize += 10;
 			}
 		}
@@ -141,8 +141,8 @@ public class CommonMenuItem : MonoBehaviour {
 		buyButton.GetComponent<Button>().enabled = false;
     }
 
-    public void EnableBuyButton(bool newBulletID) {
-        if (!newBulletID) 
+    public void EnableBuyButton(bool isNewItem) {
+        if (!isNewItem) 
         {
         	buyButton.GetComponent<Image>().sprite = enableBuyButton;
         }

@@ -10,7 +10,7 @@ namespace HeroStrike
         [System.NonSerialized]
         public GameObject descriptionText;
         
-        bool NameAddTime = false;
+        bool descriptionFontEnlarged = false;
 
         public SpecialUpgradeMenuItem()
         {
@@ -37,10 +37,10 @@ namespace HeroStrike
             if (XLocalization.language == "Chinese")
             {
                 descriptionText.GetComponent<Text>().font  = Resources.Load("Fonts/方正像素12") as Font;
-                if (!NameAddTime)
+                if (!descriptionFontEnlarged)
                 {
                     descriptionText.GetComponent<Text>().fontSize += 10;
-                    NameAddTime = true;
+                    descriptionFontEnlarged = true;
                 }
                     
             }

@@ -467,7 +467,7 @@ namespace HeroStrike
                         bonusGold = 2 * gold;
                     }
 
-                    bonusGold = (float)Mathf.Round(bonusGold);
+                    bonusGold = Mathf.Round(bonusGold);
                     MyPlayerManager.GetInstance().AddCoinFloat(bonusGold);
 
                     MyPlayerManager.GetInstance().SetBossFailed(false);

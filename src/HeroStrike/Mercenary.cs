@@ -35,11 +35,11 @@ namespace HeroStrike
 			isIncreasedASBySkill = false;
 			mercenaryInfo = BaseFramework.Singleton<GameData>.GetInstance().mercenaryInformation.items[id];
 
-			BaseFramework.EventManager.StartListening("UpgradeMercenary", new UnityEngine.Events.UnityAction<BaseFramework.EventInfo>(UpgradeLevel));
+			BaseFramework.EventManager.StartListening("UpgradeMercenary", UpgradeLevel);
 			mercenaryInfo.CalculateAllIndexes(level, out currentDamage, out currentSecondsPerAttack, out currentBulletSpeed);
 			SetAttackSpeed(currentSecondsPerAttack);
-			BaseFramework.EventManager.StartListening("IncreaseMercenaryAS", new UnityEngine.Events.UnityAction<BaseFramework.EventInfo>(IncreaseMercenaryAS));
-			BaseFramework.EventManager.StartListening("NormalMercenaryAS", new UnityEngine.Events.UnityAction<BaseFramework.EventInfo>(NormalMercenaryAS));
+			BaseFramework.EventManager.StartListening("IncreaseMercenaryAS", IncreaseMercenaryAS);
+			BaseFramework.EventManager.StartListening("NormalMercenaryAS", NormalMercenaryAS);
 		}
 
 		public override void Fire()

@@ -107,13 +107,13 @@ namespace HeroStrike
 			//listen the event continuosly for laser
 			BaseFramework.EventManager.StartListening("HitContinuosly", BeHitted);
 			//listen the event of pausing animation
-			BaseFramework.EventManager.StartListening("PauseAnimation", new UnityEngine.Events.UnityAction<BaseFramework.EventInfo>(Pause));
+			BaseFramework.EventManager.StartListening("PauseAnimation", Pause);
 			//listen the event of resuming animation
-			BaseFramework.EventManager.StartListening("ResumeAnimation", new UnityEngine.Events.UnityAction<BaseFramework.EventInfo>(Resume));
+			BaseFramework.EventManager.StartListening("ResumeAnimation", Resume);
 			//listen the event of refighting with boss
-			BaseFramework.EventManager.StartListening("RefightingWithBoss", new UnityEngine.Events.UnityAction<BaseFramework.EventInfo>(ForceDead));
+			BaseFramework.EventManager.StartListening("RefightingWithBoss", ForceDead);
 			//listen the event of coin clicking
-			BaseFramework.EventManager.StartListening("CoinClickMonster", new UnityEngine.Events.UnityAction<BaseFramework.EventInfo>(CallForGenerateCoin));
+			BaseFramework.EventManager.StartListening("CoinClickMonster", CallForGenerateCoin);
 			#endregion
 		}
 

@@ -30,10 +30,7 @@ namespace HeroStrike
         // Update is called once per frame
         void Update()
         {
-            float tmp_max = gameController.maxPowerPoints;
-            float tmp_current = gameController.powerPoints;
-
-            power.GetComponent<Image>().fillAmount = tmp_current / tmp_max;
+            power.GetComponent<Image>().fillAmount = gameController.powerPoints / gameController.maxPowerPoints;
         }
 
         void AutoFire(EventInfo info)

@@ -81,8 +81,7 @@ namespace HeroStrike
 			yield return www;
 			if(string.IsNullOrEmpty(www.error))
 			{
-				Sprite sprite = Sprite.Create(www.texture,new Rect(0,0,www.texture.width,www.texture.height),Vector2.one * 0.5f);
-				icon = sprite;
+				icon = Sprite.Create(www.texture,new Rect(0,0,www.texture.width,www.texture.height),Vector2.one * 0.5f);
 				PushIcon.sprite = icon;
 			}
 			yield return null;
